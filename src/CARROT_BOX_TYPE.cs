@@ -1,0 +1,18 @@
+/// <summary>
+/// Carrot box contents. NO is -1, meaning an empty box.
+/// </summary>
+public enum CARROT_BOX_TYPE
+{
+	NO = -1,
+	COINS,
+	SPEC_FIRS_AID,
+	SPEC_UNTOUCHABLE,
+	SPEC_ANNIHILATION,
+	GADGET_SUNFLOWER,
+	GADGET_TOMATO,
+	GADGET_CORN,
+	GADGET_PEAS,
+	GADGET_CUCUMBER,
+	GADGET_PUMPKIN,
+	GADGET_PEPPER,
+}
