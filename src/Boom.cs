@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// An explosion effect prefab held by Prefabs.
+/// </summary>
+public class Boom : MonoBehaviour
+{
+}

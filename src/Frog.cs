@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The frog prefab held by Prefabs.
+/// </summary>
+public class Frog : MonoBehaviour
+{
+}

@@ -1,0 +1,32 @@
+/// <summary>
+/// Menu ids. NO (also named NONE) is the sentinel: activating it does nothing.
+/// </summary>
+public enum IF_MENU_ID
+{
+	NO = -1,
+	NONE = NO,
+	GAME,
+	ROUTES_DESTROYED,
+	MINION,
+	DONATE,
+	DONATE_BUY,
+	BRIEFING,
+	SECRET,
+	GREY,
+	SHOP_1,
+	SHOP_2,
+	SHOP_3,
+	SHOP_BUY,
+	SUCCESS_BUY,
+	NOT_ENOUGH_COINS,
+	FAIL_TEXTS,
+	CHARGE,
+	FAILED_BONUS,
+	AM_ADD_CONTINUE,
+	CRIMSON_ALTAR,
+	MENU_FLY,
+	RESULT,
+	RESULT_LOSE,
+	RESULT_STAR1,
+	RESULT_STAR2
+}

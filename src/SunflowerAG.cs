@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A plant kind; BasePlant tells the kinds apart by type.
+/// </summary>
+public class SunflowerAG : BasePlant
+{
+}

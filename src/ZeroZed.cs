@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the sound object that BaseEnemy and BasePlant add under themselves; its AudioSource
+/// plays their clips.
+/// </summary>
+public class ZeroZed : MonoBehaviour
+{
+}
