@@ -150,7 +150,8 @@ public class IF_ContainerLocation:IF_Container
 
 	public void Update()
 	{
-		// Slides 20 units per second toward -_target, then stops exactly on it.
+		// Slides 20 units per second toward -_target and stops exactly on it; the frame after,
+		// at the target, ends the slide and sets the current location.
 		if(_target>=0)
 		{
 			float dist=transform.localPosition.x+_target;
@@ -161,7 +162,6 @@ public class IF_ContainerLocation:IF_Container
 				if(curp<=-_target)
 				{
 					curp=-_target;
-					_target=-100;
 				}
 			}
 			else if(dist<0)
@@ -170,7 +170,6 @@ public class IF_ContainerLocation:IF_Container
 				if(curp>=-_target)
 				{
 					curp=-_target;
-					_target=-100;
 				}
 			}
 			else
