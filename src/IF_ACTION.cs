@@ -19,7 +19,11 @@ public enum IF_ACTION
 	BUY_SPEC,
 	BUY_SUPER,
 	BUY_COIN,
-	BUY_COINS,
+	/// <summary>
+	/// The not-enough popup's buy button: the same action as BUY_COIN (the handlers route only that
+	/// name to ShopLogic.BuyCoin, with the pack as value).
+	/// </summary>
+	BUY_COINS = BUY_COIN,
 	NOT_ENOUGH_OK,
 	SELECT_1,
 	SELECT_2,
