@@ -78,12 +78,7 @@ public static class IF_Char_asia
 	/// </summary>
 	public static IF_Char GetItem(char c)
 	{
-		IF_Char item;
-		if (_chars.TryGetValue(c, out item))
-		{
-			return item;
-		}
-		return _fallback;
+		return IF_Char_small.Find(_chars, _fallback, c);
 	}
 	
 	/// <summary>

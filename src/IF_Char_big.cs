@@ -32,25 +32,7 @@ public static class IF_Char_big
 	
 	static IF_Char_big()
 	{
-		string characters = IF_Char_small.Characters();
-		for (int i = 0; i < characters.Length; i++)
-		{
-			int x = LEFT + (i % COLUMNS) * CELL_WIDTH + 1;
-			int y = (i / COLUMNS) * CELL_HEIGHT + 1;
-			char c = characters[i];
-			if (IF_Char_small.MARKS.IndexOf(c) >= 0)
-			{
-				// A mark stands on top of the glyph before it (see IF_Char_small).
-				_chars[c] = new IF_Char(c, c, x, y, MARK_WIDTH, MARK_HEIGHT, 0, -DESCENT, -MARK_WIDTH, true);
-			}
-			else
-			{
-				_chars[c] = new IF_Char(c, c, x, y, WIDTH, HEIGHT, 0, -DESCENT, 0);
-			}
-		}
-		// The cell after the last character: a box drawn for any character the font lacks.
-		int n = characters.Length;
-		_fallback = new IF_Char('\0', 0, LEFT + (n % COLUMNS) * CELL_WIDTH + 1, (n / COLUMNS) * CELL_HEIGHT + 1, WIDTH, HEIGHT, 0, -DESCENT, 0);
+		_fallback = IF_Char_small.Layout(_chars, LEFT, COLUMNS, CELL_WIDTH, CELL_HEIGHT, WIDTH, HEIGHT, DESCENT, MARK_WIDTH, MARK_HEIGHT);
 		_replace = IF_Char_small.Replaces(true);
 	}
 	
@@ -59,12 +41,7 @@ public static class IF_Char_big
 	/// </summary>
 	public static IF_Char GetItem(char c)
 	{
-		IF_Char item;
-		if (_chars.TryGetValue(c, out item))
-		{
-			return item;
-		}
-		return _fallback;
+		return IF_Char_small.Find(_chars, _fallback, c);
 	}
 	
 	/// <summary>

@@ -69,27 +69,44 @@ public static class IF_Char_small
 	
 	static IF_Char_small()
 	{
+		_fallback = Layout(_chars, 0, COLUMNS, CELL_WIDTH, CELL_HEIGHT, WIDTH, HEIGHT, DESCENT, MARK_WIDTH, MARK_HEIGHT);
+		_replace = Replaces(true);
+	}
+	
+	/// <summary>
+	/// Lays the characters on a grid of cells from x = left, one a cell, and returns the glyph of
+	/// the cell after the last: a box drawn for any character the font lacks.
+	/// </summary>
+	internal static IF_Char Layout(Dictionary<char, IF_Char> chars, int left, int columns, int cellWidth, int cellHeight, int width, int height, int descent, int markWidth, int markHeight)
+	{
 		string characters = Characters();
 		for (int i = 0; i < characters.Length; i++)
 		{
-			int x = (i % COLUMNS) * CELL_WIDTH + 1;
-			int y = (i / COLUMNS) * CELL_HEIGHT + 1;
+			int x = left + (i % columns) * cellWidth + 1;
+			int y = (i / columns) * cellHeight + 1;
 			char c = characters[i];
 			if (MARKS.IndexOf(c) >= 0)
 			{
 				// A mark stands on top of the glyph before it (IF_Text lifts it by that glyph's
 				// height), so its bottom sits where the glyph's box starts.
-				_chars[c] = new IF_Char(c, c, x, y, MARK_WIDTH, MARK_HEIGHT, 0, -DESCENT, -MARK_WIDTH, true);
+				chars[c] = new IF_Char(c, c, x, y, markWidth, markHeight, 0, -descent, -markWidth, true);
 			}
 			else
 			{
-				_chars[c] = new IF_Char(c, c, x, y, WIDTH, HEIGHT, 0, -DESCENT, 0);
+				chars[c] = new IF_Char(c, c, x, y, width, height, 0, -descent, 0);
 			}
 		}
-		// The cell after the last character: a box drawn for any character the font lacks.
 		int n = characters.Length;
-		_fallback = new IF_Char('\0', 0, (n % COLUMNS) * CELL_WIDTH + 1, (n / COLUMNS) * CELL_HEIGHT + 1, WIDTH, HEIGHT, 0, -DESCENT, 0);
-		_replace = Replaces(true);
+		return new IF_Char('\0', 0, left + (n % columns) * cellWidth + 1, (n / columns) * cellHeight + 1, width, height, 0, -descent, 0);
+	}
+	
+	/// <summary>
+	/// The glyph of c in a font's table, or its fallback box.
+	/// </summary>
+	internal static IF_Char Find(Dictionary<char, IF_Char> chars, IF_Char fallback, char c)
+	{
+		IF_Char item;
+		return chars.TryGetValue(c, out item) ? item : fallback;
 	}
 	
 	/// <summary>
@@ -153,12 +170,7 @@ public static class IF_Char_small
 	/// </summary>
 	public static IF_Char GetItem(char c)
 	{
-		IF_Char item;
-		if (_chars.TryGetValue(c, out item))
-		{
-			return item;
-		}
-		return _fallback;
+		return IF_Char_small.Find(_chars, _fallback, c);
 	}
 	
 	/// <summary>
