@@ -113,7 +113,7 @@ public static class IF_Char_small
 	/// The characters with a glyph, in grid order: printable ASCII, Cyrillic А..я, the extras and
 	/// the accent marks.
 	/// </summary>
-	internal static string Characters()
+	private static string Characters()
 	{
 		StringBuilder s = new StringBuilder();
 		for (char c = '!'; c <= '~'; c++)

@@ -175,6 +175,34 @@ public class InterfaceTests
 	}
 
 	[Fact]
+	public void AnAccentSitsCentredOnItsLetterAndSetNewWidthKeepsTheOtherEdge()
+	{
+		Scene.New();
+		IF_Menu menu = Menu();
+		IF_Text t = Vis<IF_Text>(menu, 0, 0, 0, 0);
+		t.text = "\u00e9";
+		IF_Image3x1 bar = Vis<IF_Image3x1>(menu, 0, 100, 200, 50);
+		bar.centerSize = 0.5f;
+		Scene.Wake();
+
+		// The font draws the letter as e and a mark: the mark centred over the e, lifted by its height.
+		Vector3[] v = M(t).vertices;
+		Assert.Equal(8, v.Length);
+		IF_Char e = IF_Char_small.GetItem('e'), mark = IF_Char_small.GetItem('\u0301');
+		Near(v[0].x + (e.textureRect.width - mark.textureRect.width) * 0.5f * 0.02f, v[4].x);
+		Near(v[0].y + e.textureRect.height * 0.02f, v[4].y);
+
+		float left = M(bar).vertices[0].x, right = M(bar).vertices[6].x;
+		Near(2, right - left);
+		bar.SetNewWidth(1.5f, true);
+		Near(right - 1.5f, M(bar).vertices[0].x);
+		Near(right, M(bar).vertices[6].x);
+		bar.SetNewWidth(1, false);
+		Near(right - 1.5f, M(bar).vertices[0].x);
+		Near(right - 0.5f, M(bar).vertices[6].x);
+	}
+
+	[Fact]
 	public void TextRowsComeInTheLanguageSetAndJapaneseUsesTheAsianFont()
 	{
 		LANGUAGE[] languages = { LANGUAGE.german, LANGUAGE.japanese };

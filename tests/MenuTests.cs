@@ -37,6 +37,27 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ALevelLoadShowsTheMenuIdAndAnEarthquakeButtonTakesNoPress()
+	{
+		Scene.New();
+		InterfaceAPvDZ root = Scene.Interface();
+		IF_Menu menu = Scene.Menu(root, IF_MENU_ID.SHOP_1);
+		IF_Menu next = Scene.Menu(root, IF_MENU_ID.SHOP_2);
+		EarhtQuakeButton quake = Scene.Element<EarhtQuakeButton>(menu, 0, 0, 200, 100);
+		quake.menuID = IF_MENU_ID.SHOP_2;
+		IF_Interface.menuID = IF_MENU_ID.SHOP_1;
+		Scene.Wake();
+
+		Scene.Tap(quake);
+		Assert.Same(menu, IF_Menu.active);
+
+		IF_Interface.menuID = IF_MENU_ID.SHOP_2;
+		Application.LoadLevelAsync("next");
+		Engine.Frame();
+		Assert.Same(next, IF_Menu.active);
+	}
+
+	[Fact]
 	public void PopupGrowsInOverTheMenuAndTakesThePresses()
 	{
 		Scene.New();

@@ -445,6 +445,10 @@ public class ShopTests : IDisposable
 		Assert.Equal(0, Upgrade.GetCoins());
 		Assert.Equal(0, Upgrade.GetValue(UPGRADE_ENTITY.SUNFLOWER));
 		Assert.False(Upgrade.WasUnlocked());
+		// Restoring takes a row 0, 1, 2 to pending groups 1, 2, 0 while the store works.
+		ShopLogic.RestoreUpgrade(1);
+		Assert.Equal(2, ShopLogic.notEnoughtGroup);
+		Assert.Equal(IF_MENU_ID.SHOP_BUY, IF_Menu.activePopup.id);
 	}
 
 	[Fact]
