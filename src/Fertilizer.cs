@@ -13,7 +13,7 @@ public class Fertilizer : MonoBehaviour
 
 	public void Awake()
 	{
-		if (Live() == 0) _levelCount = 0;
+		if (_all.Count == 0) _levelCount = 0;
 		_all.Add(this);
 		_levelCount = Mathf.Max(_levelCount, _all.Count);
 	}
@@ -28,7 +28,7 @@ public class Fertilizer : MonoBehaviour
 	/// </summary>
 	public static int GetCount()
 	{
-		return Live();
+		return _all.Count;
 	}
 
 	/// <summary>
@@ -36,15 +36,6 @@ public class Fertilizer : MonoBehaviour
 	/// </summary>
 	public static bool CanRestore()
 	{
-		return Live() < _levelCount;
-	}
-
-	/// <summary>
-	/// Drops objects gone without OnDestroy (a cleared scene) and counts the rest.
-	/// </summary>
-	static int Live()
-	{
-		_all.RemoveAll(f => !f);
-		return _all.Count;
+		return _all.Count < _levelCount;
 	}
 }

@@ -39,7 +39,6 @@ public class InputManager : MonoBehaviour
 	
 	public static void Add(InputElementBase element)
 	{
-		Prune();
 		if (!_roots.Contains(element))
 		{
 			_roots.Add(element);
@@ -82,20 +81,6 @@ public class InputManager : MonoBehaviour
 	private static Vector2 ToInterface(Vector3 screenPosition)
 	{
 		return new Vector2(screenPosition.x - 0.5f * Screen.width, screenPosition.y - 0.5f * Screen.height) * pixelSize;
-	}
-	
-	/// <summary>
-	/// Forgets roots destroyed without OnDestroy.
-	/// </summary>
-	private static void Prune()
-	{
-		for (int i = _roots.Count - 1; i >= 0; i--)
-		{
-			if (!_roots[i])
-			{
-				_roots.RemoveAt(i);
-			}
-		}
 	}
 	
 	public void Update()
@@ -179,7 +164,6 @@ public class InputManager : MonoBehaviour
 	/// </summary>
 	private static List<InputElementBase> Ordered()
 	{
-		Prune();
 		List<InputElementBase> list = new List<InputElementBase>();
 		foreach (InputElementBase root in _roots)
 		{
