@@ -81,6 +81,12 @@ public class BaseEnemy : MonoBehaviour
 	
 	public virtual void OnDestroy() {
 		Remove(this);
+		// The meshes ChangeState copied belong to this enemy alone.
+		if (_meshCopied)
+		{
+			if (smr != null) Destroy(smr.sharedMesh);
+			foreach (SkinnedMeshRenderer v in smrAdd) Destroy(v.sharedMesh);
+		}
 	}
 
     public virtual void Appearance() {}
@@ -208,7 +214,7 @@ public class BaseEnemy : MonoBehaviour
             {
                 if (_currentAnimPos >= 0)
                 {
-                    PlayAnim(_currentAnim, _currentAnimPos);
+                    if (_currentAnim >= 0) PlayAnim(_currentAnim, _currentAnimPos);
                     _currentAnimPos = -1;
                 }
             }
@@ -260,8 +266,10 @@ public class BaseEnemy : MonoBehaviour
         }
     }
 
+    private bool _meshCopied;
     protected virtual void ChangeState()
     {
+        _meshCopied = true;
         if (smr!=null)
 		{
 			// Copying the shared mesh keeps other enemies using it unchanged; UVs shift by a
@@ -445,7 +453,7 @@ public class BaseEnemy : MonoBehaviour
 
     public virtual bool CanEat()
     {
-        return !_isEating && _health >= 0;
+        return !_isEating && _health > 0;
     }
     public virtual void StartEat()
     {

@@ -471,13 +471,14 @@ public class BasePlant : MonoBehaviour {
 		
 		transform.localScale = Vector3.one * CONST.CHARACTER_SIZE_MULTIPLIER * SIZE;
 		
-		// Subscribes ShowAim to every post-render; nothing here unsubscribes it.
+		// Subscribes ShowAim to every post-render until OnDestroy.
 		CameraDebug.onPostRenderCallback += ShowAim;
 		
 		Init();
 	}
 	
 	public virtual void OnDestroy() {
+		CameraDebug.onPostRenderCallback -= ShowAim;
 	}
 		
 	protected virtual void InitParameters() 

@@ -44,10 +44,10 @@ public class IF_ButtonColor1x3 : IF_Image1x3
 		{
 			_over = false;
 			SetColor(color);
-        	// This calls Click without a null check and switches the menu before the action,
-        	// whatever the result of the action.
+        	// Switches the menu before the action, whatever the result of the action.
         	IF_Menu.Activate(menuID);
-			IF_Interface.Click(action, value);
+			if (IF_Interface.Click != null)
+				IF_Interface.Click(action, value);
 		}
 		SetColor(color);
 		base.Release(position, speed);

@@ -38,14 +38,15 @@ public class IF_Menu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clears _active only when some menu was actually visible; if none was, _active keeps its old
-	/// value.
+	/// Clears _active and _activePopup only when some menu was actually visible; if none was, they
+	/// keep their old values.
 	/// </summary>
 	public static void DeactivateAll() {
 		foreach( IF_Menu menu in all ) {
 			if ( menu.gameObject.active ) {
 				menu.gameObject.SetActiveRecursively( false );
 				_active = null;
+				_activePopup = null;
 			}
 		}
 	}

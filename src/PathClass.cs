@@ -102,9 +102,8 @@ public class PathClass : MonoBehaviour
                     vertices[i * 4 + 2] = new Vector3( ( i + 1 ) * k - 0.5f, w, 0 );
                     vertices[i * 4 + 3] = new Vector3( ( i + 1 ) * k - 0.5f, z, 0 );
 
-                    // l is 0..3; Random.value can return 1, and in that case l becomes 4 and falls
-                    // outside the four middle tiles.
-                    int l = Mathf.FloorToInt( Random.value * 4 );
+                    // l is 0..3; Random.value can return 1, which is kept on the last middle tile.
+                    int l = Mathf.Min( Mathf.FloorToInt( Random.value * 4 ), 3 );
 
                     if ( Random.value > 0.5f )
                     {

@@ -32,6 +32,12 @@ public class Plane : MonoBehaviour
 		filter.mesh = mesh;
 	}
 	
+	// The mesh made in Awake belongs to this object alone.
+	public void OnDestroy()
+	{
+		DestroyImmediate(GetComponent<MeshFilter>().sharedMesh);
+	}
+	
 	void Update() 
 	{
 	}

@@ -238,6 +238,16 @@ public class LevelTests
 		Assert.True(Plays(e.freezeObject));
 		Assert.True(p.anim.IsPlaying("idle"));
 		Assert.Equal(idle, p.anim["idle"].time, 4);
+
+		// An enemy whose clip is empty plays nothing, and pausing and resuming it plays nothing.
+		Walker still = Enemy(50);
+		still.anim.AddClip("walk", 0f);
+		Scene.Wake();
+		GameLogic.isPause = true;
+		Engine.Frame();
+		GameLogic.isPause = false;
+		Engine.Frame();
+		Assert.False(still.anim.IsPlaying("walk"));
 	}
 
 	[Fact]

@@ -21,6 +21,14 @@ public class MenuTests
 		Assert.Same(second, IF_Menu.active);
 		Assert.False(first.gameObject.active);
 		Assert.True(second.gameObject.active);
+
+		// A 1x3 button switches too while no click handler is set.
+		IF_ButtonColor1x3 back = Scene.Element<IF_ButtonColor1x3>(second, 0, 0, 200, 100);
+		back.material = new Material((Shader)null);
+		back.menuID = IF_MENU_ID.SHOP_1;
+		Engine.Frame();
+		Scene.Tap(back);
+		Assert.Same(first, IF_Menu.active);
 	}
 
 	static IF_ButtonColor1x1 Button(IF_Menu menu, float x, IF_MENU_ID to)
@@ -87,6 +95,12 @@ public class MenuTests
 		Scene.Tap(under);
 		Assert.Same(menu, IF_Menu.active);
 		Assert.Same(popup, IF_Menu.activePopup);
+
+		// Hiding every menu forgets the pop-up, so it can show again.
+		IF_Menu.DeactivateAll();
+		Assert.Null(IF_Menu.activePopup);
+		IF_Menu.Activate(IF_MENU_ID.SHOP_2, true);
+		Assert.True(popup.gameObject.active);
 	}
 
 	[Fact]

@@ -62,6 +62,8 @@ namespace UnityEngine
 			else if (obj is Component c) Engine.DestroyComponent(c);
 			else obj.destroyed = true;
 		}
+
+		public static void DestroyImmediate(Object obj) => Destroy(obj);
 	}
 
 	/// <summary>A scene object: a Transform plus components. Live only while it and all its parents are active.</summary>
