@@ -30,8 +30,6 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 			Destroy(tButton.gameObject);
 		}else{
 			fButton.SetDisable(true);
-			// Runs before the container assigns index in its Init, so at that point it holds the
-			// field's initial value.
 			fButton.value=index;
 			fButton.renderer.enabled=false;
 			fCheck.renderer.enabled=false;
@@ -44,8 +42,8 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 		icon.SetIndex(AchievementDesc.list[index].iconIndex);
 		// Description lines: 0 is the title, 1-2 are the text before completion, 3-4 are the text
 		// after completion when present.
-		string[] array=AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split('\n');
-		caption.SetText(array[0]);
+		string[] lines=AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split('\n');
+		caption.SetText(lines[0]);
 		SetColor(colorDisabled);
 		float progr=0.01f*APvDZ_Progress.GetAchievementProgress(index);
 		progress.SetFill(progr);
@@ -53,39 +51,39 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 		{
 			icon.SetColor(new Color(0.6f,0.592f,0.608f));
 		}
-		if(progr>=1 && array.Length>3)
+		if(progr>=1 && lines.Length>3)
 		{
-			description.SetText(array[3]+"\n"+array[4]);
+			description.SetText(lines[3]+"\n"+lines[4]);
 		}else{
-			description.SetText(array[1]+"\n"+array[2]);
+			description.SetText(lines[1]+"\n"+lines[2]);
 		}
 		SetRectUV(inactiveRect);
 	}
 	void SetRectUV(Rect rect)
 	{
-		Rect rect2=rect;
+		Rect part=rect;
 		// Splits the UV rect into four corner patches. Each patch is proportional to the margins
 		// left outside centerSize in normalised 0..1 units, with parts 0, 4, 8 and 12 taken in
 		// order from the corners.
-		rect2.width*=center.x-centerSize.x*0.5f;
-		rect2.height*=center.y-centerSize.y*0.5f;
-		Set1x1MeshPartUV(rect2,0);
-		rect2=rect;
-		rect2.width*=1-(center.x+centerSize.x*0.5f);
-		rect2.x=rect.xMax-rect2.width;
-		rect2.height*=center.y-centerSize.y*0.5f;
-		Set1x1MeshPartUV(rect2,4);
-		rect2=rect;
-		rect2.width*=center.x-centerSize.x*0.5f;
-		rect2.height*=1-(center.y+centerSize.y*0.5f);
-		rect2.y=rect.yMax-rect2.height;
-		Set1x1MeshPartUV(rect2,8);
-		rect2=rect;
-		rect2.width*=1-(center.x+centerSize.x*0.5f);
-		rect2.x=rect.xMax-rect2.width;
-		rect2.height*=1-(center.y+centerSize.y*0.5f);
-		rect2.y=rect.yMax-rect2.height;
-		Set1x1MeshPartUV(rect2,12);
+		part.width*=center.x-centerSize.x*0.5f;
+		part.height*=center.y-centerSize.y*0.5f;
+		Set1x1MeshPartUV(part,0);
+		part=rect;
+		part.width*=1-(center.x+centerSize.x*0.5f);
+		part.x=rect.xMax-part.width;
+		part.height*=center.y-centerSize.y*0.5f;
+		Set1x1MeshPartUV(part,4);
+		part=rect;
+		part.width*=center.x-centerSize.x*0.5f;
+		part.height*=1-(center.y+centerSize.y*0.5f);
+		part.y=rect.yMax-part.height;
+		Set1x1MeshPartUV(part,8);
+		part=rect;
+		part.width*=1-(center.x+centerSize.x*0.5f);
+		part.x=rect.xMax-part.width;
+		part.height*=1-(center.y+centerSize.y*0.5f);
+		part.y=rect.yMax-part.height;
+		Set1x1MeshPartUV(part,12);
 		AssignMesh();
 	}
 	public void SetupIcons()
@@ -123,12 +121,12 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 		}else{
 			icon.SetColor(Color.white);
 		}
-		string[] array=AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split('\n');
-		if(progr>=1 && array.Length>3)
+		string[] lines=AchievementDesc.list[index].description[(int)Localization_APvDZ.language].Split('\n');
+		if(progr>=1 && lines.Length>3)
 		{
-			description.SetText(array[3]+"\n"+array[4]);
+			description.SetText(lines[3]+"\n"+lines[4]);
 		}else{
-			description.SetText(array[1]+"\n"+array[2]);
+			description.SetText(lines[1]+"\n"+lines[2]);
 		}
 		SetupIcons();
 	}
@@ -179,16 +177,16 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 	}
 	public override bool HitTest(Vector2 position)
 	{
-		Vector2 vector=(new Vector2(transform.position.x+_center.x,transform.position.y-_center.y)-position);
+		Vector2 offset=(new Vector2(transform.position.x+_center.x,transform.position.y-_center.y)-position);
 		// When collapsed, the upper hit bound shrinks by size.y-smallSize to match the shorter
 		// mesh.
-		return Math.Abs(vector.x)<size.x*0.5f && vector.y<size.y*0.5f-(!_isSmall?0:(size.y-smallSize)) && vector.y>-size.y*0.5f;
+		return Math.Abs(offset.x)<size.x*0.5f && offset.y<size.y*0.5f-(!_isSmall?0:(size.y-smallSize)) && offset.y>-size.y*0.5f;
 	}
 	public InputElementBase PressIn(Vector2 position)
 	{
-		foreach(Transform transform in transform)
+		foreach(Transform child in transform)
 		{
-			InputElementBase c=transform.GetComponent<InputElementBase>();
+			InputElementBase c=child.GetComponent<InputElementBase>();
 			if(c!=null)
 			{
 				c=c.Press(position);
@@ -210,7 +208,7 @@ public class IF_ContainerAchievement: IF_Container
 	bool _isScrolling;
 	float _speed;
 	bool _wasMove;
-	IF_ButtonAchievement _old;
+	IF_ButtonAchievement _open;
 	Vector2 _oldPosition=Vector2.zero;
 	public int clck=-1;
 	public override void Init(Vector2 center, Vector2 size, int depth)
@@ -218,10 +216,10 @@ public class IF_ContainerAchievement: IF_Container
 		IF_ButtonAchievement button=list[0];
 		// The list is rebuilt to 32 entries from the first serialized template. Slot 0 always
 		// shows achievement 0, and the rest follow CONST.ACHIEVEMENT_ORDER.
-		list=new IF_ButtonAchievement[32];
+		list=new IF_ButtonAchievement[(int)ACHIEVEMENT.ALL];
 		list[0]=button;
 		list[0].index=0;
-		for(int i=1;i<32;i++)
+		for(int i=1;i<(int)ACHIEVEMENT.ALL;i++)
 		{
 			list[i]=(IF_ButtonAchievement)Instantiate(button);
 			list[i].transform.parent=transform;
@@ -240,13 +238,13 @@ public class IF_ContainerAchievement: IF_Container
 		// open (0.84 otherwise), minus the 3.34 visible height. With 32 entries and none open this
 		// gives -(27.28+0.84-3.34) = -24.78. It is negative, so offsetList runs from sizeList up
 		// to 0.
-		float sizeList=-(0.88f*(list.Length-1)+(_old!=null?1.4f:0.84f)-3.34f);
+		float sizeList=-(0.88f*(list.Length-1)+(_open!=null?1.4f:0.84f)-3.34f);
 		offsetList=Mathf.Clamp(offsetList,sizeList,0f);
 		// Maps offsetList onto the scrollbar handle's 2.22-unit track. 0 puts it at the top and
 		// sizeList puts it 2.22 down.
 		pos.localPosition=-2.22f*offsetList/sizeList*Vector3.up;
 		float realOffset=offsetList;
-		for(int i=0;i<32;i++)
+		for(int i=0;i<list.Length;i++)
 		{
 			list[i].transform.localPosition=-Vector3.up*realOffset;
 			// Each row is 0.88 tall, plus 0.56 when open. isSmall is 1 for an open entry, despite
@@ -259,9 +257,9 @@ public class IF_ContainerAchievement: IF_Container
 		_isScrolling=false;
 		if(HitTest(position))
 		{
-			foreach(Transform transform in transform)
+			foreach(Transform child in transform)
 			{
-				InputElementBase c=transform.GetComponent<InputElementBase>();
+				InputElementBase c=child.GetComponent<InputElementBase>();
 				if(c!=null)
 				{
 					c=((IF_ButtonAchievement)c).PressIn(position);
@@ -292,9 +290,8 @@ public class IF_ContainerAchievement: IF_Container
 		{
 			if(_isScrolling)
 			{
-				Vector2 vector=_scroller.GetCenter();
-				float offset=-vector.y-position.y;
-				float sizeList=-(0.88f*(list.Length-1)+(_old!=null?1.4f:0.84f)-3.34f);
+				float offset=-_scroller.GetCenter().y-position.y;
+				float sizeList=-(0.88f*(list.Length-1)+(_open!=null?1.4f:0.84f)-3.34f);
 				// Inverse of the handle mapping in Update, so dragging the handle sets the offset
 				// directly. Update clamps the result.
 				offsetList=(sizeList/2.22f)*offset;
@@ -313,7 +310,7 @@ public class IF_ContainerAchievement: IF_Container
 	public IF_ButtonAchievement currentOpen
 	{
 		get{
-			return _old;
+			return _open;
 		}
 	}
 	public override void Release(Vector2 position, Vector2 speed)
@@ -329,27 +326,27 @@ public class IF_ContainerAchievement: IF_Container
 				button.Release(_oldPosition,Vector2.zero);
 				// Only one entry stays open: the previous one is collapsed when a different entry
 				// is tapped.
-				if(_old!=null && _old!=button && _old.isSmall>0.5f)
+				if(_open!=null && _open!=button && _open.isSmall>0.5f)
 				{
-					_old.Click();
+					_open.Click();
 				}
 				if(button.isSmall>.5f)
 				{
-					_old=button;
+					_open=button;
 					// Repositions the rows now, so the opened entry's world position below
 					// reflects the new layout before it is scrolled into view.
-					Update();//need
+					Update();
 					// If the opened entry sits above the view top (y>0), or its bottom falls below
 					// -3.34, the offset is shifted to bring it back inside.
-					if(_old.transform.position.y>0)
+					if(_open.transform.position.y>0)
 					{
-						offsetList+=_old.transform.position.y;
+						offsetList+=_open.transform.position.y;
 					}else
-						if((_old.transform.position.y-_old.size.y+3.34f)<0){
-						offsetList+=_old.transform.position.y-_old.size.y+3.34f;
+						if((_open.transform.position.y-_open.size.y+3.34f)<0){
+						offsetList+=_open.transform.position.y-_open.size.y+3.34f;
 					}
 				}else{
-					_old=null;
+					_open=null;
 				}
 			}
 		}else{
@@ -361,7 +358,7 @@ public class IF_ContainerAchievement: IF_Container
 	{
 		_speed=0;
 		offsetList=0;
-		_old=null;
+		_open=null;
 		for(int i=0;i<list.Length;i++)
 		{
 			// Collapses any entry left open, so each showing of the screen starts closed and
