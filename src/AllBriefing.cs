@@ -23,7 +23,7 @@ public static class AllBriefing
 	/// </summary>
 	static Briefing[,] Build()
 	{
-		Briefing[,] list = new Briefing[3, 16];
+		Briefing[,] briefings = new Briefing[3, 16];
 		for (int location = 0; location < 3; location++)
 		{
 			for (int level = 0; level < 15; level++)
@@ -33,15 +33,15 @@ public static class AllBriefing
 				Lecture[] lectures = new Lecture[1 + level % 3];
 				for (int i = 0; i < lectures.Length; i++)
 					lectures[i] = new Lecture(i == 0 ? desk : DESK_OBJECT.NO, caption, string.Format(_orders[i], Name(desk)));
-				list[location, level] = new Briefing(location, LECTURER.CARROT, (LISTENER_1)location, (LISTENER_2)location, lectures);
+				briefings[location, level] = new Briefing(location, LECTURER.CARROT, (LISTENER_1)location, (LISTENER_2)location, lectures);
 			}
 			string done = "Location " + (location + 1) + " cleared";
-			list[location, 15] = new Briefing(location, LECTURER.CARROT, LISTENER_1.NO, LISTENER_2.NO, new Lecture[] {
+			briefings[location, 15] = new Briefing(location, LECTURER.CARROT, LISTENER_1.NO, LISTENER_2.NO, new Lecture[] {
 				new Lecture(DESK_OBJECT.NO, done, "Well done! Location " + (location + 1) + " is ours."),
 				new Lecture(DESK_OBJECT.NO, done, location < 2 ? "Next stop: location " + (location + 2) + "." : "The dead are beaten. Thank you!"),
 			});
 		}
-		return list;
+		return briefings;
 	}
 
 	/// <summary>

@@ -12,24 +12,19 @@ public class BriefingCamera : InputElementBase
     public GameObject[] listener_2;
     public GameObject[] deskObject;
     public AllLevels allLevels;
-	public BriefingCamera()
-	{
-	}
-	
 	public override void Awake()
     {
 		const float iphoneK = 0.7698f;
 		// Multiplying by the float constant first keeps the division in floating point. Example:
 		// 1024x768 gives 2*atan(0.7698*0.75) ≈ 1.047 rad ≈ 60 degrees.
-		float v = 2.0f*Mathf.Atan(iphoneK*Screen.height/Screen.width); 
-		camera.fieldOfView = v*Mathf.Rad2Deg;  
+		camera.fieldOfView = 2.0f*Mathf.Atan(iphoneK*Screen.height/Screen.width)*Mathf.Rad2Deg;
 
         // Everything starts hidden so only what StartBriefing and NextLecture enable is visible.
-        foreach (GameObject v1 in environment) v1.SetActiveRecursively(false);
-        foreach (GameObject v1 in lecturer) v1.SetActiveRecursively(false);
-        foreach (GameObject v1 in listener_1) v1.SetActiveRecursively(false);
-        foreach (GameObject v1 in listener_2) v1.SetActiveRecursively(false);
-        foreach (GameObject v1 in deskObject) v1.SetActiveRecursively(false);
+        foreach (GameObject v in environment) v.SetActiveRecursively(false);
+        foreach (GameObject v in lecturer) v.SetActiveRecursively(false);
+        foreach (GameObject v in listener_1) v.SetActiveRecursively(false);
+        foreach (GameObject v in listener_2) v.SetActiveRecursively(false);
+        foreach (GameObject v in deskObject) v.SetActiveRecursively(false);
 
         base.Awake();
 
@@ -145,7 +140,7 @@ public class BriefingCamera : InputElementBase
                     else
                     {
                         foreach (GameObject v in deskObject) v.SetActiveRecursively(false);
-                        IF_Interface.menuID = (IF_MENU_ID)(-1);
+                        IF_Interface.menuID = IF_MENU_ID.NO;
                         // Scene loads in the background while the GREY menu covers the screen.
                         Application.LoadLevelAsync("02_back_"+GameLogic.curentLocationNumber);
                         IF_Menu.Activate(IF_MENU_ID.GREY);
@@ -154,12 +149,12 @@ public class BriefingCamera : InputElementBase
                 else NextLecture();
                 break;
             case IF_ACTION.ANIMATION:
-						// 0 loads the stage as after the last lecture, 1 buys coin pack 8 +
-						// location (location 3 buys pack 11), 2 closes the secret offer.
+						// 0 loads the stage as after the last lecture, 1 buys the location's secret
+						// level (item 8 + location), 2 closes the secret offer.
 						if (value==0)
 						{
 							foreach (GameObject v in deskObject) v.SetActiveRecursively(false);
-							IF_Interface.menuID = (IF_MENU_ID)(-1);
+							IF_Interface.menuID = IF_MENU_ID.NO;
 							Application.LoadLevelAsync("02_back_"+GameLogic.curentLocationNumber);
 							IF_Menu.Activate(IF_MENU_ID.GREY);
 						}

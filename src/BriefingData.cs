@@ -38,8 +38,8 @@ public class Briefing
     public Lecture[] lectures;
 
     /// <summary>
-    /// StartBriefing activates a figure only when this value is non-negative; otherwise it is used
-    /// as an index into the matching object array.
+    /// StartBriefing activates a figure only when this value is non-negative, and then uses it as
+    /// an index into the matching object array.
     /// </summary>
     public LECTURER lecturer = LECTURER.NO;
     public LISTENER_1 listener_1 = LISTENER_1.NO;

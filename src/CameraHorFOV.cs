@@ -10,15 +10,14 @@ public class CameraHorFOV : MonoBehaviour
    public bool noFOV;
 	// Use this for initialization
 	public void Awake () {
-        if (noFOV == false)
+        if (!noFOV)
         {
 			const float iphoneK = 1.265f;
 			// K is always the shorter side over the longer, so portrait and landscape get the same
 			// FOV. Example: 768x1024 gives K=0.75 and 2*atan(0.949) ≈ 87 degrees.
 			float K = 1f*Screen.height/Screen.width;
 			if (K>1) K=1f/K;
-			float v = 2.0f*Mathf.Atan(iphoneK*K); 
-			camera.fieldOfView = v*Mathf.Rad2Deg;   
+			camera.fieldOfView = 2.0f*Mathf.Atan(iphoneK*K)*Mathf.Rad2Deg;
         }
 		if (GameLogic.curentLocationNumber<=2)
 		{
@@ -49,7 +48,7 @@ public class CameraHorFOV : MonoBehaviour
 		Debug.Log ("Load");
 		IF_Menu.Activate(IF_MENU_ID.GREY);
 
-        IF_Interface.menuID = (IF_MENU_ID)(-1);
+        IF_Interface.menuID = IF_MENU_ID.NO;
 		string next;
         if (GameLogic.curentLocationNumber <= 2)
         {
@@ -57,7 +56,7 @@ public class CameraHorFOV : MonoBehaviour
         }
         else
         {
-            // Overrides the -1 set above so the menu scene opens on MINION.
+            // Overrides the NO set above so the menu scene opens on MINION.
             IF_Interface.menuID = IF_MENU_ID.MINION;
             next = "01_menu";
         }

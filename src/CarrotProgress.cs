@@ -17,21 +17,21 @@ public class CarrotProgress : IF_ElementVisible {
 	public void Init(int count) {
 		CreateMesh(4*count*2,6*count*2);
 		for( int v = 0; v < count; v++ ) {
-			Rect position = new Rect(
+			Rect rect = new Rect(
 				_center.x - size.x*0.5f - v*0.72f,
 				_center.y - size.y*0.5f,
 				size.x,
 				size.y
 			);
-			Set1x1MeshPart( rectIcon, color, _depth, position, v*4, v*6 );
-			position = new Rect(
+			Set1x1MeshPart( rectIcon, color, _depth, rect, v*4, v*6 );
+			rect = new Rect(
 				_center.x - 0.36f - v*0.72f,
 				_center.y - 0.33f,
 				0.72f,
 				0.66f
 			);
 			// Check marks come after all icons in the mesh, in slots count..2*count-1.
-			Set1x1MeshPart( rectCheck[0], color, _depth, position, (v+count)*4, (v+count)*6 );
+			Set1x1MeshPart( rectCheck[0], color, _depth, rect, (v+count)*4, (v+count)*6 );
 		}
 		AssignMesh();
 		

@@ -23,11 +23,9 @@ public class Review_APvDZ
 		// unset so it can return.
 		if( _hasBeenLeft ) return;
 		
-		string[] ss;
+		string[] lines = LocalizedTexts.values[29].values[ (int)Localization_APvDZ.language ].Split( '\n' );
 		
-		ss = LocalizedTexts.values[29].values[ (int)Localization_APvDZ.language ].Split( '\n' );
-		
-		Debug.Log( AMAlerts.Show( ss[0], ss[1], new string[] { LocalizedTexts.values[48].values[ (int)Localization_APvDZ.language ], 
+		Debug.Log( AMAlerts.Show( lines[0], lines[1], new string[] { LocalizedTexts.values[48].values[ (int)Localization_APvDZ.language ], 
 																LocalizedTexts.values[47].values[ (int)Localization_APvDZ.language ] }, 
 												new AMAlerts.DeferredResultDelegate( ReviewCallback ) ) );
 	}

@@ -78,8 +78,8 @@ public class WinLoseAnimation : MonoBehaviour
 					
 					// Final totals are written exactly, since the last frame's product may fall
 					// short of them.
-					levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + (_points).ToString());
-					levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + (_coins).ToString());
+					levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + _points.ToString());
+					levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + _coins.ToString());
 					
 				}
 				
@@ -136,8 +136,8 @@ public class WinLoseAnimation : MonoBehaviour
 	public void OnDisable()
 	{
 		// Disabling mid-animation snaps everything to its final state and ends the sequence.
-		levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + (_points).ToString());
-		levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + (_coins).ToString());
+		levelResultText[0].SetText(LocalizedTexts.values[20].values[(int)Localization_APvDZ.language] + " : " + _points.ToString());
+		levelResultText[1].SetText(LocalizedTexts.values[19].values[(int)Localization_APvDZ.language] + " : " + _coins.ToString());
 		
 		stamp.SetColor(Color.white);
 		
