@@ -91,7 +91,7 @@ public class BaseEnemy : MonoBehaviour
 
     public virtual void Appearance() {}
 
-    protected ZeroZed _audio;
+    protected SoundObject _audio;
     protected bool _isEating;
 
     /// <summary>
@@ -170,7 +170,7 @@ public class BaseEnemy : MonoBehaviour
     /// </summary>
     protected virtual float PlayAnim(int anim, float time, bool blend)
     {
-        float v = 0;
+        float timeLeft = 0;
         if (animLength[anim] > 0.0f)
         {
             if (!blend)
@@ -180,7 +180,7 @@ public class BaseEnemy : MonoBehaviour
 
             }
             _currentAnim = anim;
-            v = animLength[anim] - time;
+            timeLeft = animLength[anim] - time;
         }
         else
         {
@@ -188,7 +188,7 @@ public class BaseEnemy : MonoBehaviour
             this.anim.Stop();
             _currentAnim = -1;
         }
-        return v;
+        return timeLeft;
     }
     
     public virtual void LateUpdate()
@@ -232,7 +232,7 @@ public class BaseEnemy : MonoBehaviour
         UpdateEffect(Time.deltaTime);
 
 
-        if (_isEating == false)
+        if (!_isEating)
             PhaseUpdate();
 
         // Refreshed after PhaseUpdate so it matches this frame's position.
@@ -254,13 +254,13 @@ public class BaseEnemy : MonoBehaviour
         // Dead or eating enemies take no damage, so StartDeath runs once.
         if (_health <= 0 || _isEating) return;
 
-		float o = _health;
+		float oldHealth = _health;
         _health -= value;
         if (_health <= 0)
         {
             StartDeath(burn);
         }
-        else if (o>0.5f*_healthMax && _health <= 0.5f * _healthMax)
+        else if (oldHealth>0.5f*_healthMax && _health <= 0.5f * _healthMax)
         {
             ChangeState();
         }
@@ -277,8 +277,8 @@ public class BaseEnemy : MonoBehaviour
 			Mesh m = (Mesh)Object.Instantiate(smr.sharedMesh);
 			
 			Vector2[] uvs = m.uv;
-			for (int i2=0;i2<uvs.Length;i2++) 
-				 uvs[i2] += Vector2.right*0.25f;
+			for (int i=0;i<uvs.Length;i++) 
+				 uvs[i] += Vector2.right*0.25f;
 			
 			m.uv = uvs;
 			
@@ -290,8 +290,8 @@ public class BaseEnemy : MonoBehaviour
 			Mesh m = (Mesh)Object.Instantiate(v.sharedMesh);
 			
 			Vector2[] uvs = m.uv;
-			for (int i2=0;i2<uvs.Length;i2++) 
-				 uvs[i2] += Vector2.right*0.25f;
+			for (int i=0;i<uvs.Length;i++) 
+				 uvs[i] += Vector2.right*0.25f;
 			
 			m.uv = uvs;
 			
@@ -374,10 +374,10 @@ public class BaseEnemy : MonoBehaviour
         if (time <= 0 || freezeObject == null) return;
 
         // Saved before SetDefaultEffect zeroes _freezeTime.
-        float o = _freezeTime;
+        float oldFreezeTime = _freezeTime;
         SetDefaultEffect();
-        if (o <= 0) _freezeTime = time;
-        else _freezeTime = Mathf.Max(o, time);
+        if (oldFreezeTime <= 0) _freezeTime = time;
+        else _freezeTime = Mathf.Max(oldFreezeTime, time);
         SetFreezeEffect();
     }
     protected virtual void SetFreezeEffect()
@@ -426,7 +426,7 @@ public class BaseEnemy : MonoBehaviour
         GameObject go = new GameObject("Sound");
         go.transform.parent = transform;
         go.transform.localPosition = Vector3.zero;
-        _audio = go.AddComponent<ZeroZed>();
+        _audio = go.AddComponent<SoundObject>();
 
         AudioSource snd = go.AddComponent<AudioSource>();
         snd.maxDistance = 20;

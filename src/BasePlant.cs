@@ -80,7 +80,7 @@ public class BasePlant : MonoBehaviour {
 	public AudioClip deathSound;
 	public AudioClip attackSound;
 	
-	protected ZeroZed _audio;
+	protected SoundObject _audio;
 	
 	public GameObject gadget;
 	
@@ -100,7 +100,7 @@ public class BasePlant : MonoBehaviour {
 			// Adds nothing, so the Pepper gadget leaves its ammo unchanged.
 			if (Upgrade.IsGadget( UPGRADE_ENTITY.PEPPER )) param.ammoCount += 0;
 		}
-		for (byte i = 0; i < 10; i++) 
+		for (byte i = 0; i < _animName.Length; i++) 
 		{
 			if (anim[_animName[i]]) 
 			{
@@ -155,13 +155,13 @@ public class BasePlant : MonoBehaviour {
 				NextPhase(true);
 			}
 			
-			Vector2 hitPoint = new Vector2( transform.position.x, transform.position.y + CONST.CELL_RADIUS );
+			Vector2 headPoint = new Vector2( transform.position.x, transform.position.y + CONST.CELL_RADIUS );
 			
 			// Targets less than 1.2 cell radii to the right of the head, or within 2 radii of it,
 			// are ignored and the previous aim is kept.
-			if (position.x - hitPoint.x < CONST.CELL_RADIUS * 1.2f) return;
+			if (position.x - headPoint.x < CONST.CELL_RADIUS * 1.2f) return;
 			
-			if ((position - hitPoint).sqrMagnitude < 4 * CONST.CELL_RADIUS * CONST.CELL_RADIUS) return;
+			if ((position - headPoint).sqrMagnitude < 4 * CONST.CELL_RADIUS * CONST.CELL_RADIUS) return;
 			
 			_aimPosition = position;
 		}
@@ -203,9 +203,7 @@ public class BasePlant : MonoBehaviour {
 	
 	public virtual BaseAmmo MakeShot()
 	{
-		BaseAmmo clone = null;
-		
-		clone = (BaseAmmo)Instantiate(ammo);
+		BaseAmmo clone = (BaseAmmo)Instantiate(ammo);
 		clone.transform.position = mouth.position;
 		clone.transform.parent = transform.parent;
 		
@@ -286,7 +284,7 @@ public class BasePlant : MonoBehaviour {
 		switch (_phase) 
 		{
 			// Each attack spends one ammo and spawns one projectile; the loop then fires
-			// attackLoopCount - 1 more without spending ammo.
+			// attackLoopCount more without spending ammo.
 			case PLANT_PHASE.ATTACK		: if (param.attackLoopCount > 0) 
 		 									_attackLoopCount = param.attackLoopCount; 
 				 						else 
@@ -504,7 +502,7 @@ public class BasePlant : MonoBehaviour {
 		GameObject audioObject = new GameObject("Sound");
 		audioObject.transform.parent = transform;
 		audioObject.transform.localPosition = Vector3.zero;
-		_audio = audioObject.AddComponent<ZeroZed>();
+		_audio = audioObject.AddComponent<SoundObject>();
 		
 		AudioSource source = audioObject.AddComponent<AudioSource>();
 		// Linear rolloff silences the plant beyond 20 units.

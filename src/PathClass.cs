@@ -37,8 +37,8 @@ public class PathClass : MonoBehaviour
         Vector2[] uv = new Vector2[width * 2 * 4];
         int[] triangles = new int [width * 2 * 6];
 
-        float w = 1f;
-        float z = 0f;
+        float top = 1f;
+        float bottom = 0f;
         // k is the width of one quad in mesh space, which spans -0.5..0.5 before localScale
         // stretches it to CELL_SIZE.x * width.
         float k = 1f / ( width * 2 );
@@ -48,10 +48,10 @@ public class PathClass : MonoBehaviour
             {
                 // The first quad starts 0.2 of a quad further left so the shelf end sticks out
                 // past the cell edge.
-                vertices[i * 4] = new Vector3( ( ( i - 0.2f ) * k - 0.5f ), z, 0 );
-                vertices[i * 4 + 1] = new Vector3( ( ( i - 0.2f ) * k - 0.5f ), w, 0 );
-                vertices[i * 4 + 2] = new Vector3( ( ( i + 1f ) * k - 0.5f ), w, 0 );
-                vertices[i * 4 + 3] = new Vector3( ( ( i + 1f ) * k - 0.5f ), z, 0 );
+                vertices[i * 4] = new Vector3( ( ( i - 0.2f ) * k - 0.5f ), bottom, 0 );
+                vertices[i * 4 + 1] = new Vector3( ( ( i - 0.2f ) * k - 0.5f ), top, 0 );
+                vertices[i * 4 + 2] = new Vector3( ( ( i + 1f ) * k - 0.5f ), top, 0 );
+                vertices[i * 4 + 3] = new Vector3( ( ( i + 1f ) * k - 0.5f ), bottom, 0 );
 
                 // End pieces have two tiles and pick one at random.
                 if ( Random.value > 0.5f )
@@ -75,10 +75,10 @@ public class PathClass : MonoBehaviour
                 {
                     // The last quad is widened by 0.2 of a quad to the right, matching the
                     // overhang on the left end.
-                    vertices[i * 4] = new Vector3( i * k - 0.5f, z, 0 );
-                    vertices[i * 4 + 1] = new Vector3( i * k - 0.5f, w, 0 );
-                    vertices[i * 4 + 2] = new Vector3( ( i + 1.2f ) * k - 0.5f, w, 0 );
-                    vertices[i * 4 + 3] = new Vector3( ( i + 1.2f ) * k - 0.5f, z, 0 );
+                    vertices[i * 4] = new Vector3( i * k - 0.5f, bottom, 0 );
+                    vertices[i * 4 + 1] = new Vector3( i * k - 0.5f, top, 0 );
+                    vertices[i * 4 + 2] = new Vector3( ( i + 1.2f ) * k - 0.5f, top, 0 );
+                    vertices[i * 4 + 3] = new Vector3( ( i + 1.2f ) * k - 0.5f, bottom, 0 );
 
                     if ( Random.value > 0.5f )
                     {
@@ -97,10 +97,10 @@ public class PathClass : MonoBehaviour
                 }
                 else
                 {
-                    vertices[i * 4] = new Vector3( ( i * k - 0.5f ), z, 0 );
-                    vertices[i * 4 + 1] = new Vector3( ( i * k - 0.5f ), w, 0 );
-                    vertices[i * 4 + 2] = new Vector3( ( i + 1 ) * k - 0.5f, w, 0 );
-                    vertices[i * 4 + 3] = new Vector3( ( i + 1 ) * k - 0.5f, z, 0 );
+                    vertices[i * 4] = new Vector3( ( i * k - 0.5f ), bottom, 0 );
+                    vertices[i * 4 + 1] = new Vector3( ( i * k - 0.5f ), top, 0 );
+                    vertices[i * 4 + 2] = new Vector3( ( i + 1 ) * k - 0.5f, top, 0 );
+                    vertices[i * 4 + 3] = new Vector3( ( i + 1 ) * k - 0.5f, bottom, 0 );
 
                     // l is 0..3; Random.value can return 1, which is kept on the last middle tile.
                     int l = Mathf.Min( Mathf.FloorToInt( Random.value * 4 ), 3 );
@@ -306,7 +306,7 @@ public class PathClass : MonoBehaviour
         return 3.5f - y / CONST.CELL_SIZE.y;
     }
     /// <summary>
-    /// Прсчитывает координату точки в определенный момент времени по закону параболы. Игнорит UP_DIRECTION
+    /// Прсчитывает координату точки в определенный момент времени по закону параболы.
     /// </summary>
     public static Vector3 CalculatePositionParabola( Vector3 startPosition, Vector3 startVelocity, float time )
     {

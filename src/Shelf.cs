@@ -52,22 +52,16 @@ public class Shelf
         IntersectResult intersect = IntersectResult.noExist;
 
 
-        Vector2 circCenter = circle.center;
-
         // Only tested when the circle centre is at or above the segment, so anything coming from
         // below passes through.
-        if ( circCenter.y >= _collider.center.y )
+        if ( circle.center.y >= _collider.center.y )
             intersect = CollisionClass.GetIntersect( circle, _collider );
 
         return intersect;
     }
     public IntersectResult IsCollision( Segment segment )
     {
-        IntersectResult intersect = IntersectResult.noExist;
-
-        intersect = CollisionClass.GetIntersect( segment, _collider );
-
-        return intersect;
+        return CollisionClass.GetIntersect( segment, _collider );
     }
 
     public static Shelf Add( Shelf shelf )

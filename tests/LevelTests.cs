@@ -62,7 +62,7 @@ public class LevelTests
 	static AudioSource Sound(Component c)
 	{
 		foreach (Transform t in c.transform)
-			if (t.GetComponent<ZeroZed>() != null) return t.GetComponent<AudioSource>();
+			if (t.GetComponent<SoundObject>() != null) return t.GetComponent<AudioSource>();
 		return null;
 	}
 

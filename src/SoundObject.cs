@@ -4,6 +4,6 @@ using UnityEngine;
 /// Marks the sound object that BaseEnemy and BasePlant add under themselves; its AudioSource
 /// plays their clips.
 /// </summary>
-public class ZeroZed : MonoBehaviour
+public class SoundObject : MonoBehaviour
 {
 }
