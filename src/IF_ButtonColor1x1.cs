@@ -70,11 +70,11 @@ public class IF_ButtonColor1x1 : IF_Image1x1
 		base.Release(position, speed);
 	}
 	
-	public void SetDisable(bool value)
+	public void SetDisable(bool disabled)
 	{
-		if (value ^ _disabled)
+		if (disabled ^ _disabled)
 		{
-			_disabled = value;
+			_disabled = disabled;
 			SetColor(!_disabled ? color : colorDisabled);
 		}
 	}

@@ -68,11 +68,11 @@ public class IF_ButtonColor3x1 : IF_Image3x1
 		base.Release(position, speed);
 	}
 	
-	public void SetDisable(bool value)
+	public void SetDisable(bool disabled)
 	{
-		if (value ^ _disabled)
+		if (disabled ^ _disabled)
 		{
-			_disabled = value;
+			_disabled = disabled;
 			SetColor(!_disabled ? color : colorDisabled);
 		}
 	}

@@ -142,7 +142,7 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 		}
 		base.Init (center, size, depth);
 		// Scaled after base.Init and in place, so a second Init scales it again.
-		smallSize *=MAGIC_NUMBER;
+		smallSize *=UNITS_PER_PIXEL;
 		if(descriptionFull!=null)descriptionFull.renderer.enabled=false;
 		// Every row starts collapsed.
 		SetSize(smallSize);
@@ -193,7 +193,7 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 	
 	public void OnEnableM()
 	{
-		// Runs only when smallSize is 1 or less, which depends on the MAGIC_NUMBER scaling in
+		// Runs only when smallSize is 1 or less, which depends on the UNITS_PER_PIXEL scaling in
 		// Init.
 		if(smallSize>1)return;
 		// While hint 4 is shown, row 0 is forced open; otherwise any expanded row is collapsed.

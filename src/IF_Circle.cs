@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Round gauge filled clockwise from twelve o'clock by fill, 0 to 1.
+/// Round gauge filled anticlockwise from twelve o'clock by fill, 0 to 1.
 /// </summary>
 public class IF_Circle : IF_ElementVisible {
 	
@@ -43,18 +43,18 @@ public class IF_Circle : IF_ElementVisible {
 		circleData[6].z = _d;
 		
 		// Number of corners passed: fill 0.3 gives ceil(0.7)=1, so the top-left corner is filled.
-		int width = (int)Mathf.Ceil((fill-0.125f)*4.0f);
+		int corners = (int)Mathf.Ceil((fill-0.125f)*4.0f);
 		// When full, the gauge switches to the base colour and the other atlas column.
 		Color fillC = (fill>=1.0f) ? color : fillColor;
 		_vertices[0] =  circleData[0];  _colors[0] = color;
 		
 		_vertices[1] =  circleData[0];  _colors[1] = fillC;
 		_vertices[2] =  circleData[1];  _colors[2] = fillC;
-		_vertices[3] =  circleData[2];  _colors[3] = ( width >= 1 ) ? fillC : color;
-		_vertices[4] =  circleData[3];  _colors[4] = ( width >= 2 ) ? fillC : color;
-		_vertices[5] =  circleData[4];  _colors[5] = ( width >= 3 ) ? fillC : color;
-		_vertices[6] =  circleData[5];  _colors[6] = ( width >= 4 ) ? fillC : color;
-		_vertices[7] =  circleData[1];  _colors[7] = ( width >= 5 ) ? fillC : color;
+		_vertices[3] =  circleData[2];  _colors[3] = ( corners >= 1 ) ? fillC : color;
+		_vertices[4] =  circleData[3];  _colors[4] = ( corners >= 2 ) ? fillC : color;
+		_vertices[5] =  circleData[4];  _colors[5] = ( corners >= 3 ) ? fillC : color;
+		_vertices[6] =  circleData[5];  _colors[6] = ( corners >= 4 ) ? fillC : color;
+		_vertices[7] =  circleData[1];  _colors[7] = ( corners >= 5 ) ? fillC : color;
 		
 		_vertices[8] =  circleData[6];  _colors[8] = fillC;
 		_vertices[9] =  circleData[6];  _colors[9] = color;
@@ -83,24 +83,24 @@ public class IF_Circle : IF_ElementVisible {
 		_uv[9] = uvData[6];
 		
 		//working with triangles
-		System.Collections.ArrayList widths = new System.Collections.ArrayList();
+		System.Collections.ArrayList rimOrder = new System.Collections.ArrayList();
 		// Inserts the two end-point vertices right after the corner where the fill stops, giving
 		// the sweep order.
 		for( int v = 0; v < 6; v++ ) {
-			widths.Add( 2+v );
-			if ( v == width ) {
-				widths.Add( 8 );
-				widths.Add( 9 );
+			rimOrder.Add( 2+v );
+			if ( v == corners ) {
+				rimOrder.Add( 8 );
+				rimOrder.Add( 9 );
 			}
 		}
 		
 		for( int v = 0; v < 7; v++ ) {
 			// Triangles up to the fill edge use the fill-coloured centre; the rest use the
 			// base-coloured centre.
-			bool isFill = ( v <= width );
+			bool isFill = ( v <= corners );
 			_triangles[v*3] = ( isFill ) ? 1 : 0;
-			_triangles[v*3+1] = (int)widths[v+1];
-			_triangles[v*3+2] = (int)widths[v];
+			_triangles[v*3+1] = (int)rimOrder[v+1];
+			_triangles[v*3+2] = (int)rimOrder[v];
 		}
 		
 		AssignMesh();

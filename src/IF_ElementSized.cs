@@ -9,7 +9,7 @@ public class IF_ElementSized : InputElementBase
 	public int offset = 0;
 	public IF_ANCHOR anchor = IF_ANCHOR.MiddleCenter;
 	
-	public static float MAGIC_NUMBER = 0.01f;
+	public static float UNITS_PER_PIXEL = 0.01f;
 	public Vector2 position = Vector2.zero;
 	public Vector2 size = Vector2.zero;
 	
@@ -23,9 +23,9 @@ public class IF_ElementSized : InputElementBase
 	public virtual void Init(Vector2 center,  Vector2 size, int depth)
 	{
 		// Init scales position and size in place, so calling it twice shrinks them again by
-		// MAGIC_NUMBER.
-		position *= MAGIC_NUMBER;
-		this.size *= MAGIC_NUMBER;
+		// UNITS_PER_PIXEL.
+		position *= UNITS_PER_PIXEL;
+		this.size *= UNITS_PER_PIXEL;
 		// Anchor index % 3 picks the column: 0 shifts by +0.5*(own - parent), 1 centres, 2 shifts
 		// the other way. With a parent width of 2 and an own width of 1, anchor 0 gives -0.5.
 		_center.x = center.x + 0.5f * (1 - (int)anchor % 3) * (this.size.x - size.x) + position.x;
@@ -94,11 +94,10 @@ public class IF_ElementSized : InputElementBase
 	{
 		foreach(Transform child in transform)
 		{
-			InputElementBase e = child.GetComponent<IF_ElementSized>();
+			IF_ElementSized e = child.GetComponent<IF_ElementSized>();
 			if (e != null)
 			{
-				if (e is IF_ElementSized)
-					((IF_ElementSized)e).ClickEsc();
+				e.ClickEsc();
 			}
 		}
 	}
@@ -107,11 +106,10 @@ public class IF_ElementSized : InputElementBase
 	{
 		foreach(Transform child in transform)
 		{
-			InputElementBase e = child.GetComponent<IF_ElementSized>();
+			IF_ElementSized e = child.GetComponent<IF_ElementSized>();
 			if (e != null)
 			{
-				if (e is IF_ElementSized)
-					((IF_ElementSized)e).ScrollWheel(scrollWheel);
+				e.ScrollWheel(scrollWheel);
 			}
 		}
 	}

@@ -12,7 +12,7 @@ public class IF_ElementVisible : IF_ElementSized
     protected MeshRenderer _meshRenderer;
 	public Color color = Color.white;
 	
-	protected Vector2 _mulUV = (Vector2)Vector3.one;
+	protected Vector2 _mulUV = Vector2.one;
 	
 	/// <summary>
 	/// The base Init runs first because it scales size and recurses into children before the mesh

@@ -7,7 +7,7 @@ public class IF_Image1x3 : IF_ElementVisible {
 	
 	public override void Init (Vector2 center, Vector2 size, int depth) {
 		// Scaled in place on every Init call.
-		stretchSize *= IF_ElementSized.MAGIC_NUMBER;
+		stretchSize *= IF_ElementSized.UNITS_PER_PIXEL;
 		base.Init( center, size, depth );
 		// Stretches the two outer segments around a fixed middle placed at this.center along the
 		// strip.

@@ -10,8 +10,8 @@ public class IF_Image3x1:IF_ElementVisible
 	public override void Init(Vector2 center,Vector2 size,int depth)
 	{
 		// stretchSize is scaled in place, so every further call to Init multiplies it by
-		// MAGIC_NUMBER again.
-		stretchSize*=MAGIC_NUMBER;
+		// UNITS_PER_PIXEL again.
+		stretchSize*=UNITS_PER_PIXEL;
 		base.Init(center,size,depth);
 		Create3x1Mesh(rect,	// координаты UV
 			this.center,	// Центр

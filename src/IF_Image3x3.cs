@@ -10,7 +10,7 @@ public class IF_Image3x3:IF_ElementVisible
 	public override void Init(Vector2 center,Vector2 size,int depth)
 	{
 		// Scaled in place before the mesh is built, so a repeated Init scales it again.
-		stretchSize*=MAGIC_NUMBER;
+		stretchSize*=UNITS_PER_PIXEL;
 		base.Init(center,size,depth);
 		// A non-hollow 3x3 mesh whose centre patch is sized by centerSize.
 		Create3x3Mesh(rect,		// координаты UV

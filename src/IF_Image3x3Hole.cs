@@ -9,7 +9,7 @@ public class IF_Image3x3Hole:IF_ElementVisible
 	public override void Init(Vector2 center,Vector2 size,int depth)
 	{
 		// Scaled in place, as in the other stretchable images.
-		stretchSize*=MAGIC_NUMBER;
+		stretchSize*=UNITS_PER_PIXEL;
 		base.Init(center,size,depth);
 		// A zero centre with the hollow flag builds a frame with no middle patch.
 		Create3x3Mesh(rect,		// координаты UV

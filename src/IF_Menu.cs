@@ -81,11 +81,11 @@ public class IF_Menu : MonoBehaviour {
 					// under it.
 					menu.transform.localPosition = -2.0f * Vector3.forward;
 					foreach( Transform mtrans in menu.transform ) {
-						// Children start at zero scale; Update grows them while _isPopup counts
+						// Children start at zero scale; Update grows them while _popupGrowLeft counts
 						// down.
 						mtrans.localScale = Vector3.zero;
 					}
-					menu._isPopup = 1.0f;
+					menu._popupGrowLeft = 1.0f;
 				}
 			}
 		}
@@ -104,7 +104,7 @@ public class IF_Menu : MonoBehaviour {
 					menu.gameObject.SetActiveRecursively( true );
 					_active = menu;
 					menu.transform.localPosition = Vector3.zero;
-					menu._isPopup = 0.0f;
+					menu._popupGrowLeft = 0.0f;
 				}
 			}
 		}
@@ -121,7 +121,7 @@ public class IF_Menu : MonoBehaviour {
 	
 	public IF_MENU_ID id = IF_MENU_ID.NO;
 	
-	private float _isPopup = 0.0f;
+	private float _popupGrowLeft = 0.0f;
 	public Material mat;
 	
 	private MeshFilter _meshFilter;
@@ -131,17 +131,17 @@ public class IF_Menu : MonoBehaviour {
 	public Vector2 holeSize = Vector2.zero;
 	
 	/// <summary>
-	/// Grow animation over 0.25 s (_isPopup falls from 1 to 0 at 4 per second).
+	/// Grow animation over 0.25 s (_popupGrowLeft falls from 1 to 0 at 4 per second).
 	/// </summary>
 	public void Update() {
-		if ( _isPopup <= 0.0f ) {
+		if ( _popupGrowLeft <= 0.0f ) {
 			return;
 		}
 		
-		_isPopup = Mathf.Max( 0.0f, _isPopup - Time.deltaTime * 4.0f );
+		_popupGrowLeft = Mathf.Max( 0.0f, _popupGrowLeft - Time.deltaTime * 4.0f );
 		
 		//scaling popup
-		float value = 1.0f - _isPopup;
+		float value = 1.0f - _popupGrowLeft;
 		value *= 1.3f;
 		value -= 1.0f;
 		// Overshoot curve: at t=1, value=0.3 gives (1-0.09)/0.91=1.0 exactly; the peak is
@@ -163,8 +163,8 @@ public class IF_Menu : MonoBehaviour {
 	
 	public void Init(Vector2 size) {
 		// Scaled in place, so calling Init twice would scale the hole twice.
-		holeSize *= IF_ElementSized.MAGIC_NUMBER;
-		holeOffset *= IF_ElementSized.MAGIC_NUMBER;
+		holeSize *= IF_ElementSized.UNITS_PER_PIXEL;
+		holeOffset *= IF_ElementSized.UNITS_PER_PIXEL;
 		
 		//create plane
 		if ( mat == null ) {

@@ -12,13 +12,13 @@ public class IF_Text : IF_ElementVisible {
 	public TEXT_ID textID = TEXT_ID.NO;
 	public int scale = 1;
 	
-	public override void Init(Vector2 position, Vector2 size, int depth) {
+	public override void Init(Vector2 center, Vector2 size, int depth) {
 		// A valid textID overrides any text set in the inspector with the string for the current
 		// language.
 		if ( textID > TEXT_ID.NO && textID < TEXT_ID.MAX_NUMBER ) {
 			text = LocalizedTexts.values[(int)textID].values[(int)Localization_APvDZ.language];
 		}
-		base.Init (position, size, depth);
+		base.Init (center, size, depth);
 		// Snaps the centre down to a 0.02 grid so glyphs land on whole texels.
 		_center.x = Mathf.Floor(50.0f*_center.x)/50.0f;
 		_center.y = Mathf.Floor(50.0f*_center.y)/50.0f;
@@ -28,9 +28,9 @@ public class IF_Text : IF_ElementVisible {
 	
 	private int _depth;
 	
-	private Vector2 _size_ = Vector2.zero;
+	private Vector2 _textSize = Vector2.zero;
 	public Vector2 GetSize() {
-		return _size_;
+		return _textSize;
 	}
 	
 	public Vector2 SetText(string text) {
@@ -76,8 +76,7 @@ public class IF_Text : IF_ElementVisible {
 			float width = 0.0f;
 			for( int w = 0; w < words[l].Length; w++ ) {
 				string word = words[l][w];
-				IF_Char[] cchars = new IF_Char[word.Length];
-				chars[w] = cchars;
+				chars[w] = new IF_Char[word.Length];
 				for( int v = 0; v < word.Length; v++ ) {
 					chars[w][v] = (InterfaceAPvDZ.isAsia) ? IF_Char_asia.GetItem(word[v]) : ( (isBig) ? IF_Char_big.GetItem(word[v]) : IF_Char_small.GetItem(word[v]) );
 					if ( !chars[w][v].isDiacritic ) {
@@ -110,18 +109,18 @@ public class IF_Text : IF_ElementVisible {
 						// Half-texel padding on each side keeps glyph edges from being clipped
 						// when sampled.
 						position = new Rect(
-							_center.x + (currentX + symbol.offset.x-0.5f)*IF_ElementSized.MAGIC_NUMBER * multiply,
-							_center.y + (-symbol.textureRect.height - symbol.offset.y + currentY + ( (InterfaceAPvDZ.isAsia) ? IF_Char_asia.LINE_OFFSET : ( (isBig) ? IF_Char_big.LINE_OFFSET : IF_Char_small.LINE_OFFSET ) ) - 0.5f)*IF_ElementSized.MAGIC_NUMBER * multiply,
-							(symbol.textureRect.width+1.0f) * IF_ElementSized.MAGIC_NUMBER * multiply,
-							(symbol.textureRect.height+1.0f) * IF_ElementSized.MAGIC_NUMBER * multiply
+							_center.x + (currentX + symbol.offset.x-0.5f)*IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							_center.y + (-symbol.textureRect.height - symbol.offset.y + currentY + ( (InterfaceAPvDZ.isAsia) ? IF_Char_asia.LINE_OFFSET : ( (isBig) ? IF_Char_big.LINE_OFFSET : IF_Char_small.LINE_OFFSET ) ) - 0.5f)*IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							(symbol.textureRect.width+1.0f) * IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							(symbol.textureRect.height+1.0f) * IF_ElementSized.UNITS_PER_PIXEL * multiply
 						);
 					}
 					else {
 						position = new Rect(
-							_center.x + (currentX + symbol.offset.x-0.3f)*IF_ElementSized.MAGIC_NUMBER * multiply,
-							_center.y + (-symbol.textureRect.height - symbol.offset.y + currentY + ( (InterfaceAPvDZ.isAsia) ? IF_Char_asia.LINE_OFFSET : ( (isBig) ? IF_Char_big.LINE_OFFSET : IF_Char_small.LINE_OFFSET ) ) - 0.3f)*IF_ElementSized.MAGIC_NUMBER * multiply,
-							(symbol.textureRect.width+0.6f) * IF_ElementSized.MAGIC_NUMBER * multiply,
-							(symbol.textureRect.height+0.6f) * IF_ElementSized.MAGIC_NUMBER * multiply
+							_center.x + (currentX + symbol.offset.x-0.3f)*IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							_center.y + (-symbol.textureRect.height - symbol.offset.y + currentY + ( (InterfaceAPvDZ.isAsia) ? IF_Char_asia.LINE_OFFSET : ( (isBig) ? IF_Char_big.LINE_OFFSET : IF_Char_small.LINE_OFFSET ) ) - 0.3f)*IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							(symbol.textureRect.width+0.6f) * IF_ElementSized.UNITS_PER_PIXEL * multiply,
+							(symbol.textureRect.height+0.6f) * IF_ElementSized.UNITS_PER_PIXEL * multiply
 						);
 					}
 					
@@ -131,8 +130,8 @@ public class IF_Text : IF_ElementVisible {
 						// read index -1.
 						IF_Char prev = ( (InterfaceAPvDZ.isAsia) ? IF_Char_asia.GetItem(words[l][w][v-1]) : ( (isBig) ? IF_Char_big.GetItem(words[l][w][v-1]) : IF_Char_small.GetItem(words[l][w][v-1]) ) );
 						// Moves back over the previous glyph and centres the mark above it.
-						position.x -= (prev.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS - (prev.textureRect.width-symbol.textureRect.width)*0.5f)*IF_ElementSized.MAGIC_NUMBER * multiply;
-						position.y -= prev.textureRect.height*IF_ElementSized.MAGIC_NUMBER * multiply;
+						position.x -= (prev.xAdvance + EXTRA_SPACE_BETWEEN_SYMBOLS - (prev.textureRect.width-symbol.textureRect.width)*0.5f)*IF_ElementSized.UNITS_PER_PIXEL * multiply;
+						position.y -= prev.textureRect.height*IF_ElementSized.UNITS_PER_PIXEL * multiply;
 					}
 					
 					Rect uvRect;
@@ -176,8 +175,8 @@ public class IF_Text : IF_ElementVisible {
 		AssignMesh();
 		
 		// maxWidth and fullHeight are in font pixels; this gives the size in local units.
-		_size_ = new Vector2(maxWidth,fullHeight)*multiply*IF_ElementSized.MAGIC_NUMBER;
+		_textSize = new Vector2(maxWidth,fullHeight)*multiply*IF_ElementSized.UNITS_PER_PIXEL;
 		
-		return _size_;
+		return _textSize;
 	}
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 public class InputManager : MonoBehaviour
 {
 	/// <summary>
-	/// Interface height in units: drawn for 768 pixels at IF_ElementSized.MAGIC_NUMBER a pixel.
+	/// Interface height in units: drawn for 768 pixels at IF_ElementSized.UNITS_PER_PIXEL a pixel.
 	/// </summary>
 	private const float SCREEN_HEIGHT = 768.0f * 0.01f;
 	
@@ -172,7 +172,7 @@ public class InputManager : MonoBehaviour
 				continue;
 			}
 			int i = list.Count;
-			while (i > 0 && (int)list[i - 1].priority > (int)root.priority)
+			while (i > 0 && list[i - 1].priority > root.priority)
 			{
 				i--;
 			}

@@ -20,7 +20,7 @@ public class IF_ButtonAchievement: IF_ButtonColor3x3
 	public override void Init(Vector2 center, Vector2 size, int depth)
 	{
 		base.Init(center,size,depth);
-		smallSize*=IF_ElementSized.MAGIC_NUMBER;
+		smallSize*=IF_ElementSized.UNITS_PER_PIXEL;
 		description.renderer.enabled=false;
 		// With no social link the share buttons are destroyed. Later code guards on the same empty
 		// check before touching them.
