@@ -17,7 +17,7 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 	public IF_Text buttonText;	// Текст кнопки покупки
 	public IF_ImageMulti1x1 soldOut;// Лимит выбран
 	
-	public float isSmall;			// Уменьшен?
+	public float isSmall;			// 1 when expanded, 0 when small
 	public float smallSize=94;		// Уменьшенный размер
 	public int index=-1;			// Индекс
 	private bool _isSmall=true;		// Уменьшен?
@@ -31,14 +31,14 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 		// row*2+1 after it. Example: row 3 at value 1 uses entry 7.
 		if(index<7)
 		{
-			int index=this.index*2;
-			int reindex=ue_list[this.index];
-			int value=Upgrade.GetValue((UPGRADE_ENTITY)reindex);
+			int descIndex=this.index*2;
+			int upgradeIndex=ue_list[this.index];
+			int value=Upgrade.GetValue((UPGRADE_ENTITY)upgradeIndex);
 			if(value>=0)icon.index=value;
 			// A value above 1 shows the row as sold out; a negative value shows it as locked.
 			if(value>0)
 			{
-				index++;
+				descIndex++;
 				if(value>1)
 				{
 					soldOut.index=1;
@@ -50,41 +50,41 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 				locked.index=0;
 				arrow.index=2;
 			}
-			price.text=ShopDesc.list[index].price;
+			price.text=ShopDesc.list[descIndex].price;
 			// Description lines: line 0 is the caption, line 1 the short text, the rest the full
 			// text, so at least 3 lines are required.
-			string[] temp=ShopDesc.list[index].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-			caption.text=temp[0];
-			description.text=temp[1];
-			string desc=temp[2];
-			for(int i=3;i<temp.Length;i++)
+			string[] lines=ShopDesc.list[descIndex].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
+			caption.text=lines[0];
+			description.text=lines[1];
+			string desc=lines[2];
+			for(int i=3;i<lines.Length;i++)
 			{
-				desc+="\n"+temp[i];
+				desc+="\n"+lines[i];
 			}
 			descriptionFull.text=desc;
 			// Shrinks the panel by 32 for each line under 6. Example: 4 lines take off 64. It runs
 			// before base.Init so the mesh uses the shrunk size.
-			this.size.y-=32*(4-temp.Length+2);
-			stretchSize.y-=32*(4-temp.Length+2);
+			this.size.y-=32*(4-lines.Length+2);
+			stretchSize.y-=32*(4-lines.Length+2);
 		}
 		else if(index<26)
 		{
 			// Rows 7-25 use entries shifted by 7, after the 14 upgrade entries.
 			price.text=ShopDesc.list[index+7].price;
-			string[] temp=ShopDesc.list[index+7].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-			caption.text=temp[0];
-			description.text=temp[1];
+			string[] lines=ShopDesc.list[index+7].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
+			caption.text=lines[0];
+			description.text=lines[1];
 			if(descriptionFull!=null)
 			{
-				string desc=temp[2];
-				for(int i=3;i<temp.Length;i++)
+				string desc=lines[2];
+				for(int i=3;i<lines.Length;i++)
 				{
-					desc+="\n"+temp[i];
+					desc+="\n"+lines[i];
 				}
 				descriptionFull.text=desc;
 			}
-			this.size.y-=32*(4-temp.Length+2);
-			stretchSize.y-=32*(4-temp.Length+2);
+			this.size.y-=32*(4-lines.Length+2);
+			stretchSize.y-=32*(4-lines.Length+2);
 			if(index<13)
 			{
 				// Rows 7-12 pair up against specs 2, 1 and 0. Example: row 9 gives 2-(2/2), which
@@ -100,20 +100,20 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 		else
 		{
 			price.text=ShopDesc.list[index].price;
-			string[] temp=ShopDesc.list[index].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-			caption.text=temp[0];
-			description.text=temp[1];
+			string[] lines=ShopDesc.list[index].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
+			caption.text=lines[0];
+			description.text=lines[1];
 			if(descriptionFull!=null)
 			{
-				string desc=temp[2];
-				for(int i=3;i<temp.Length;i++)
+				string desc=lines[2];
+				for(int i=3;i<lines.Length;i++)
 				{
-					desc+="\n"+temp[i];
+					desc+="\n"+lines[i];
 				}
 				descriptionFull.text=desc;
 			}
-			this.size.y-=32*(4-temp.Length+2);
-			stretchSize.y-=32*(4-temp.Length+2);
+			this.size.y-=32*(4-lines.Length+2);
+			stretchSize.y-=32*(4-lines.Length+2);
 			if(index==26)
 			{
 				if(APvDZ_Progress.GetLevelPoints(0,2)<=0)
@@ -123,16 +123,16 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 				else
 				{
 					locked.SetIndex(1);
-					bool fl=false;
+					bool upgradeLeft=false;
 					for(int i=0;i<7;i++)
 					{
 						if(Upgrade.GetValue((UPGRADE_ENTITY)i)<2)
 						{
-							fl=true;
+							upgradeLeft=true;
 							break;
 						}
 					}
-					if(!fl)
+					if(!upgradeLeft)
 					{
 						soldOut.index=1;
 						arrow.index=2;
@@ -161,33 +161,33 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 	/// </summary>
 	void SetRectUV(Rect rect)
 	{
-		Rect rrect=rect;
+		Rect part=rect;
 		
-		rrect.width*=center.x-centerSize.x*0.5f;
-		rrect.height*=center.y-centerSize.y*0.5f;
-		Set1x1MeshPartUV(rrect,0);
+		part.width*=center.x-centerSize.x*0.5f;
+		part.height*=center.y-centerSize.y*0.5f;
+		Set1x1MeshPartUV(part,0);
 		
-		rrect=rect;
+		part=rect;
 		
-		rrect.width*=1-(center.x+centerSize.x*0.5f);
-		rrect.x=rect.xMax-rrect.width;
-		rrect.height*=center.y-centerSize.y*0.5f;
-		Set1x1MeshPartUV(rrect,4);
+		part.width*=1-(center.x+centerSize.x*0.5f);
+		part.x=rect.xMax-part.width;
+		part.height*=center.y-centerSize.y*0.5f;
+		Set1x1MeshPartUV(part,4);
 		
-		rrect=rect;
+		part=rect;
 		
-		rrect.width*=center.x-centerSize.x*0.5f;
-		rrect.height*=1-(center.y+centerSize.y*0.5f);
-		rrect.y=rect.yMax-rrect.height;
-		Set1x1MeshPartUV(rrect,8);
+		part.width*=center.x-centerSize.x*0.5f;
+		part.height*=1-(center.y+centerSize.y*0.5f);
+		part.y=rect.yMax-part.height;
+		Set1x1MeshPartUV(part,8);
 		
-		rrect=rect;
+		part=rect;
 		
-		rrect.width*=1-(center.x+centerSize.x*0.5f);
-		rrect.x=rect.xMax-rrect.width;
-		rrect.height*=1-(center.y+centerSize.y*0.5f);
-		rrect.y=rect.yMax-rrect.height;
-		Set1x1MeshPartUV(rrect,12);
+		part.width*=1-(center.x+centerSize.x*0.5f);
+		part.x=rect.xMax-part.width;
+		part.height*=1-(center.y+centerSize.y*0.5f);
+		part.y=rect.yMax-part.height;
+		Set1x1MeshPartUV(part,12);
 		AssignMesh();
 	}
 	
@@ -210,17 +210,17 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 
 		if(index<7)
 		{
-			int index=this.index*2;
-			int reindex=ue_list[this.index];
+			int descIndex=this.index*2;
+			int upgradeIndex=ue_list[this.index];
 			// Indices are reset first so a state from an earlier call doesn't persist.
 			soldOut.SetIndex(0);
 			arrow.SetIndex(0);
 			locked.SetIndex(1);
-			int value=Upgrade.GetValue((UPGRADE_ENTITY)reindex);
+			int value=Upgrade.GetValue((UPGRADE_ENTITY)upgradeIndex);
 			if(value>=0)icon.SetIndex(value);
 			if(value>0)
 			{
-				index++;
+				descIndex++;
 				if(value>1)
 				{
 					soldOut.SetIndex(1);
@@ -234,14 +234,14 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 				arrow.SetIndex(2);
 				SetRectUV(disabledRect);
 			}
-			price.SetText(ShopDesc.list[index].price);
-			string[] temp=ShopDesc.list[index].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
-			caption.SetText(temp[0]);
-			description.SetText(temp[1]);
-			string desc=temp[2];
-			for(int i=3;i<temp.Length;i++)
+			price.SetText(ShopDesc.list[descIndex].price);
+			string[] lines=ShopDesc.list[descIndex].description[(int)Localization_APvDZ.language].Split(new char[]{'\n'});
+			caption.SetText(lines[0]);
+			description.SetText(lines[1]);
+			string desc=lines[2];
+			for(int i=3;i<lines.Length;i++)
 			{
-				desc+="\n"+temp[i];
+				desc+="\n"+lines[i];
 			}
 			if(descriptionFull!=null)descriptionFull.SetText(desc);
 		}
@@ -284,16 +284,16 @@ public class IF_ButtonShop:IF_ButtonColor3x3
 			else
 			{
 				locked.SetIndex(1);
-				bool fl=false;
+				bool upgradeLeft=false;
 				for(int i=0;i<7;i++)
 				{
 					if(Upgrade.GetValue((UPGRADE_ENTITY)i)<2)
 					{
-						fl=true;
+						upgradeLeft=true;
 						break;
 					}
 				}
-				if(!fl)
+				if(!upgradeLeft)
 				{
 					soldOut.SetIndex(1);
 					arrow.SetIndex(2);

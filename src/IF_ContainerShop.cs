@@ -4,7 +4,7 @@ using UnityEngine;
 public class IF_ContainerShop:IF_Container
 {
 	public IF_ButtonShop[] list;		// Элементы окон
-	public Transform pos;				// Смещение всего скроллинг списка (для анимации)
+	public Transform pos;				// Ползунок полосы прокрутки
 	/// <summary>
 	/// Row to expand on enable; reset to -1 on disable.
 	/// </summary>
@@ -16,7 +16,7 @@ public class IF_ContainerShop:IF_Container
 	private bool _isScrolling=false;	// Полоска скроллинга нажата?
 	private float _speed=0;				// Cкорость перемещения
 	private bool _wasMove=false;		// Был ли сдвиг?
-	private IF_ButtonShop _old;			// Развёрнутый элемент
+	private IF_ButtonShop _expanded;			// Развёрнутый элемент
 	private Vector2 _oldPosition=Vector2.zero;	// Предыдущая позиция курсора
 	
 	public override void Init(Vector2 center, Vector2 size, int depth)
@@ -41,7 +41,7 @@ public class IF_ContainerShop:IF_Container
 		offsetList+=_speed*Time.deltaTime;
 		// Высчитать размер контейнера
 		float containerHeight=-(0.98f*(list.Length-1)
-			+(_old!=null&&_old.isSmall>0.5f?_old.size.y:0.94f)-3.34f);
+			+(_expanded!=null&&_expanded.isSmall>0.5f?_expanded.size.y:0.94f)-3.34f);
 		// Ограничить глубину кликабельной прокрутки контекста
 		offsetList=Mathf.Clamp(offsetList,containerHeight,0);
 		// Назначить новую позицию списка
@@ -112,7 +112,7 @@ public class IF_ContainerShop:IF_Container
 				float rPos=-center.y-position.y;
 				// Высчитать размер контейнера
 				float containerHeight=-(0.98f*(list.Length-1)
-					+(_old!=null&&_old.isSmall>0.5f?_old.size.y:0.94f)-3.34f);
+					+(_expanded!=null&&_expanded.isSmall>0.5f?_expanded.size.y:0.94f)-3.34f);
 				// Назначить смещение контекста
 				offsetList=containerHeight/2.22f*rPos;
 				return true;
@@ -146,29 +146,29 @@ public class IF_ContainerShop:IF_Container
 			{
 				button.Release(_oldPosition,Vector2.zero);
 				// Уменьшить развёрнутый элемент
-				if(_old!=null&&_old!=button&&_old.isSmall>0.5f)
+				if(_expanded!=null&&_expanded!=button&&_expanded.isSmall>0.5f)
 				{
-					_old.Click();
+					_expanded.Click();
 				}
 				// Если большой - выбранный элемент теперь развёрнутый
 				if(button.isSmall>0.5f)
 				{
-					_old=button;
+					_expanded=button;
 					// Lays the rows out first so the positions read below are current, then
 					// scrolls the expanded row into view.
 					Update();
-					if(_old.transform.position.y>0)
+					if(_expanded.transform.position.y>0)
 					{
-						offsetList+=_old.transform.position.y;
+						offsetList+=_expanded.transform.position.y;
 					}
-					else if(_old.transform.position.y-_old.size.y+3.34f<0)
+					else if(_expanded.transform.position.y-_expanded.size.y+3.34f<0)
 					{
-						offsetList+=_old.transform.position.y-_old.size.y+3.34f;
+						offsetList+=_expanded.transform.position.y-_expanded.size.y+3.34f;
 					}
 				}
 				else
 				{
-					_old=null;
+					_expanded=null;
 				}
 			}
 		}
@@ -180,27 +180,27 @@ public class IF_ContainerShop:IF_Container
 	public void OnEnable()
 	{	// Обнуление
 		offsetList=0;
-		_old=null;
+		_expanded=null;
 		// Пройтись по всем элементам
 		for(int i=0;i<list.Length;i++)
 		{	// Получить элемент
 			IF_ButtonShop element=list[i];
-			// Вызов функции элемента для обработки нажатия
+			// Обновить элемент
 			element.OnEnableM();
 			// Проверка для развёрнутого
 			if(i==clck)
 			{
-				_old=element;
+				_expanded=element;
 				// Expands the row chosen by clck and scrolls it into view.
-				_old.Click();
+				_expanded.Click();
 				Update();
-				if(_old.transform.position.y>0)
+				if(_expanded.transform.position.y>0)
 				{
-					offsetList+=_old.transform.position.y;
+					offsetList+=_expanded.transform.position.y;
 				}
-				else if(_old.transform.position.y-_old.size.y+3.34f<0)
+				else if(_expanded.transform.position.y-_expanded.size.y+3.34f<0)
 				{
-					offsetList+=_old.transform.position.y-_old.size.y+3.34f;
+					offsetList+=_expanded.transform.position.y-_expanded.size.y+3.34f;
 				}
 			}
 		}

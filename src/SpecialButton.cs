@@ -168,36 +168,36 @@ public class SpecialButton : IF_ImageMulti1x1
 				specDot.renderer.enabled = specLabel.renderer.enabled = true;
 			}
 			
-			bool dis = GameLogic.isEnd || GameLogic.isStartingLevel;
+			bool disable = GameLogic.isEnd || GameLogic.isStartingLevel;
 			// Hint only once seven or more enemies are on the field.
-			bool cun = BaseEnemy.all.Count >= 7;
+			bool hint = BaseEnemy.all.Count >= 7;
 			
 			switch( id ) 
 			{
 				case 2: 
-					dis |= !Fertilizer.CanRestore();
+					disable |= !Fertilizer.CanRestore();
 					// Ability 2 hints whenever it can restore and two or fewer fertilizers remain,
 					// regardless of enemy count.
-					cun = !dis && !( Fertilizer.GetCount() > 2 );
+					hint = !disable && !( Fertilizer.GetCount() > 2 );
 					break;
 				
 				case 1:
 					if( !GameLogic.isPause && _lockTime > 0 ) _lockTime -= Time.deltaTime;
-					dis |= _lockTime > 0;
+					disable |= _lockTime > 0;
 					// Abilities 0 and 1 split the hint: 1 only when it has more charges than 0, 0
 					// on a tie or more, so both never blink together.
-					cun = cun && Upgrade.GetSpec( 0 ) < Upgrade.GetSpec( 1 );
+					hint = hint && Upgrade.GetSpec( 0 ) < Upgrade.GetSpec( 1 );
 					break;
 				
 				case 0: 
-					dis |= !GameLogic.CanAnnihilation();
-					cun = cun && Upgrade.GetSpec( 1 ) <= Upgrade.GetSpec( 0 );
+					disable |= !GameLogic.CanAnnihilation();
+					hint = hint && Upgrade.GetSpec( 1 ) <= Upgrade.GetSpec( 0 );
 					break;
 			}
 			
-			if( dis ^ _disabled ) 
+			if( disable ^ _disabled ) 
 			{
-				_disabled = dis;
+				_disabled = disable;
 				
 				SetColor( !_disabled ? color : disabledColor );
 				
@@ -212,7 +212,7 @@ public class SpecialButton : IF_ImageMulti1x1
 				// frame flips every 0.25 s between 1 and 2.
 				if(_time > 12.0f && !_disabled) 
 				{
-					if(cun) _time = -4.0f;
+					if(hint) _time = -4.0f;
 				}
 				
 				if(_time < 0) SetIndex(Mathf.Repeat(_time, 0.5f) > 0.25f ? 1 : 2);

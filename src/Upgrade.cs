@@ -246,13 +246,13 @@ public class Upgrade
         _values[(int)index] = value;
 
         // Counts how many of the first seven upgrades have reached level 2 or higher, and reports
-        // max/6 as a percentage, which can go above 100 when all seven are at 2.
-        int max = 0;
+        // maxedCount/6 as a percentage, which can go above 100 when all seven are at 2.
+        int maxedCount = 0;
         for ( int i = 0; i < 7; i++ )
             if ( GetValue( (UPGRADE_ENTITY)i ) >= 2 )
-                max++;
+                maxedCount++;
 
-        APvDZ_Progress.UnlockAchievement( ACHIEVEMENT.POLKAN, 100f * max / 6f );
+        APvDZ_Progress.UnlockAchievement( ACHIEVEMENT.POLKAN, 100f * maxedCount / 6f );
 
         SaveValues();
     }
