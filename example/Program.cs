@@ -18,7 +18,7 @@ static class Program
 
 	static int Main(string[] args)
 	{
-		int location = 0, level = 0;
+		int location, level;
 		if (args.Length != 2 || !int.TryParse(args[0], out location) || !int.TryParse(args[1], out level)
 			|| location < 0 || location >= AllBriefing.list.GetLength(0) || level < 0 || level >= AllBriefing.list.GetLength(1) - 1
 			|| location + level == 0)

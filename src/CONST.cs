@@ -10,7 +10,7 @@ public class CONST
 	/// </summary>
 	public const float CELL_RADIUS = 20f;
 	/// <summary>
-	/// One grid cell, in world units (40 a cell in y, as PathClass's comment gives).
+	/// One grid cell, in world units.
 	/// </summary>
 	public static readonly Vector2 CELL_SIZE = new Vector2( 40f, 40f );
 	/// <summary>

@@ -120,7 +120,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job13_EnemyRegistersChangesMeshPastHalfHealthAndDies()
+	public void EnemyRegistersChangesMeshPastHalfHealthAndDies()
 	{
 		Level();
 		Walker e = Enemy(0);
@@ -277,21 +277,20 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Job14_PlantAimsShootsAtTheMouthReloadsAndIdlesAgain()
+	public void PlantAimsShootsAtTheMouthReloadsAndIdlesAgain()
 	{
 		Transform level = Level();
 		Tomato p = Plant<Tomato>(level);
 		Scene.Wake();
 		Assert.True(p.anim.IsPlaying("idle"));
 
-		bool bubble;
-		Assert.Equal(3, Reload(p, out bubble));
+		Assert.Equal(3, Reload(p, out _));
 		Assert.Single(Shots(level));
 		Assert.Equal(p.mouth.position, Shots(level)[0].transform.position);
 		Assert.Same(p.relSound, Sound(p).clip);
 		Assert.True(Sound(p).isPlaying);
 
-		Reload(p, out bubble);
+		Reload(p, out _);
 		Assert.Equal(2, Shots(level).Count);
 	}
 
@@ -303,7 +302,7 @@ public class LevelTests
 		Scene.Wake();
 		for (int i = 0; i < Clips.Length; i++)
 			Assert.Equal(i == (int)PLANT_PHASE.ATTACK || i == (int)PLANT_PHASE.ATTACK_LOOP ? Period : Lengths[i], p.param.phaseLength[i]);
-		Assert.Equal(Lengths[3] / Period, p.anim["at"].speed);
+		Assert.Equal(Lengths[(int)PLANT_PHASE.ATTACK] / Period, p.anim["at"].speed);
 
 		p.Shot();
 		Scene.Frames(1, 0.25f);
@@ -337,8 +336,7 @@ public class LevelTests
 
 		// The reload refills the magazine: the next shot needs no reload.
 		Scene.Frames(2, 0.25f);
-		bool bubble;
-		Assert.Equal(0, Reload(p, out bubble));
+		Assert.Equal(0, Reload(p, out _));
 		Assert.Equal(3, Shots(level).Count);
 	}
 
@@ -413,7 +411,7 @@ public class LevelTests
 	static Node At(int x, int y) { return Node.all.Find(n => n.x == x && n.y == y); }
 
 	[Fact]
-	public void Job15_GenerateBuildsSpawnersLayoutShelvesNodesAndMeshes()
+	public void GenerateBuildsSpawnersLayoutShelvesNodesAndMeshes()
 	{
 		Level();
 		ShelfPosition[] layout = { new ShelfPosition(3, 4, 8), new ShelfPosition(5, 2, 3) };

@@ -5,13 +5,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 10-12: the achievements list, the location choice and the special ability buttons.
+/// The achievements list, the location choice and the special ability buttons.
 /// </summary>
 public class ListTests
 {
 	static readonly Material Mat = new Material((Shader)null);
 
-	static T V<T>(Component p, float x, float y, float w, float h) where T : IF_ElementVisible
+	static T Vis<T>(Component p, float x, float y, float w, float h) where T : IF_ElementVisible
 	{
 		T e = Scene.Element<T>(p, x, y, w, h);
 		e.material = Mat;
@@ -20,7 +20,7 @@ public class ListTests
 
 	static IF_ImageMulti1x1 Multi(Component p, int n)
 	{
-		IF_ImageMulti1x1 m = V<IF_ImageMulti1x1>(p, 0, 0, 10, 10);
+		IF_ImageMulti1x1 m = Vis<IF_ImageMulti1x1>(p, 0, 0, 10, 10);
 		m.rect = new Rect[n];
 		return m;
 	}
@@ -69,7 +69,7 @@ public class ListTests
 		Input.SetPointer(Scene.Pixels(new Vector2(to, 0)), false); Engine.Frame();
 	}
 
-	// ---- 10. achievements list ----
+	// ---- achievements list ----
 
 	static IF_Menu achMenu, otherMenu;
 
@@ -81,14 +81,14 @@ public class ListTests
 		// The list's top edge at y 0 and 3.34 high, as its scroll rules take it.
 		IF_ContainerAchievement c = Scene.Element<IF_ContainerAchievement>(achMenu, 0, 167, 500, 334);
 		c.pos = Scene.Element<IF_ElementSized>(achMenu, 270, 0, 20, 20).transform;
-		IF_ButtonAchievement r = V<IF_ButtonAchievement>(c, 0, 0, 500, 140);
+		IF_ButtonAchievement r = Vis<IF_ButtonAchievement>(c, 0, 0, 500, 140);
 		r.anchor = IF_ANCHOR.UpperCenter;
-		r.progress = V<IF_Circle>(r, -200, 0, 60, 60);
+		r.progress = Vis<IF_Circle>(r, -200, 0, 60, 60);
 		r.icon = Multi(r, 32);
-		r.caption = V<IF_Text>(r, 0, -40, 300, 20);
-		r.description = V<IF_Text>(r, 0, 20, 300, 40);
-		r.fButton = V<IF_ButtonColor1x1>(r, 150, 0, 40, 40);
-		r.tButton = V<IF_ButtonColor1x1>(r, 200, 0, 40, 40);
+		r.caption = Vis<IF_Text>(r, 0, -40, 300, 20);
+		r.description = Vis<IF_Text>(r, 0, 20, 300, 40);
+		r.fButton = Vis<IF_ButtonColor1x1>(r, 150, 0, 40, 40);
+		r.tButton = Vis<IF_ButtonColor1x1>(r, 200, 0, 40, 40);
 		r.fCheck = Multi(r, 1);
 		r.tCheck = Multi(r, 1);
 		r.arrow = Multi(r, 2);
@@ -205,7 +205,7 @@ public class ListTests
 		Assert.Equal(-0.88f, c.list[1].transform.position.y, 4);
 	}
 
-	// ---- 11. location choice ----
+	// ---- location choice ----
 
 	static IF_ContainerLocation loc;
 
@@ -220,12 +220,12 @@ public class ListTests
 		loc.captionNumber = new IF_Text[3];
 		for (int i = 0; i < 3; i++)
 		{
-			loc.locationButtons[i] = V<IF_ButtonColor1x1>(loc, 512 * i, 0, 300, 300);
+			loc.locationButtons[i] = Vis<IF_ButtonColor1x1>(loc, 512 * i, 0, 300, 300);
 			loc.locationButtons[i].value = i;
 			loc.locationLocks[i] = Multi(loc, 2);
-			loc.captionNumber[i] = V<IF_Text>(loc, 512 * i, 170, 100, 20);
+			loc.captionNumber[i] = Vis<IF_Text>(loc, 512 * i, 170, 100, 20);
 		}
-		loc.points = Enumerable.Range(0, 4).Select(i => V<IF_Image1x1>(menu, 40 * i - 60, 250, 20, 20)).ToArray();
+		loc.points = Enumerable.Range(0, 4).Select(i => Vis<IF_Image1x1>(menu, 40 * i - 60, 250, 20, 20)).ToArray();
 		IF_Interface.menuID = menu.id;
 		Scene.Wake();
 		return menu;
@@ -323,7 +323,7 @@ public class ListTests
 		Assert.Equal(0f, loc.transform.localPosition.x, 4);
 	}
 
-	// ---- 12. special abilities ----
+	// ---- special abilities ----
 
 	static SpecialButton[] Specials(Action setup)
 	{
@@ -333,16 +333,16 @@ public class ListTests
 		root.specHint = new HintBack[3];
 		for (int k = 0; k < 3; k++)
 		{
-			SpecialButton b = V<SpecialButton>(menu, 200 * k - 200, 300, 100, 100);
+			SpecialButton b = Vis<SpecialButton>(menu, 200 * k - 200, 300, 100, 100);
 			b.id = 2 - k;
 			b.rect = new Rect[3];
-			b.specLabel = V<IF_Text>(b, 30, 30, 40, 20);
-			b.specDot = V<IF_Image1x1>(b, 30, 30, 40, 20);
-			HintBack h = V<HintBack>(menu, 200 * k - 200, 150, 100, 60);
-			h.text = V<IF_Text>(h, 0, 0, 80, 20);
-			h.all = V<IF_Image3x3Hole>(h, 0, 0, 100, 60);
-			h.hole = V<IF_Image3x3>(h, 0, 0, 100, 60);
-			h.arrow = V<IF_Image1x1>(h, 0, 40, 20, 20);
+			b.specLabel = Vis<IF_Text>(b, 30, 30, 40, 20);
+			b.specDot = Vis<IF_Image1x1>(b, 30, 30, 40, 20);
+			HintBack h = Vis<HintBack>(menu, 200 * k - 200, 150, 100, 60);
+			h.text = Vis<IF_Text>(h, 0, 0, 80, 20);
+			h.all = Vis<IF_Image3x3Hole>(h, 0, 0, 100, 60);
+			h.hole = Vis<IF_Image3x3>(h, 0, 0, 100, 60);
+			h.arrow = Vis<IF_Image1x1>(h, 0, 40, 20, 20);
 			b.specHint = root.specHint[2 - k] = h;
 			root.specButton[k] = b;
 		}

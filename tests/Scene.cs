@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -78,7 +78,7 @@ static class Scene
 		Engine.Frame();
 	}
 
-	static readonly System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
+	static readonly List<GameObject> roots = new List<GameObject>();
 
 	/// <summary>
 	/// Interface units (screen centre 0,0, y up) to screen pixels.

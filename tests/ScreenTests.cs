@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 16-21: the briefing, intro and result screens, the review prompt, textures by resolution
+/// The briefing, intro and result screens, the review prompt, textures by resolution
 /// and the small parts.
 /// </summary>
 public class ScreenTests
@@ -45,7 +45,7 @@ public class ScreenTests
 	static Vector2[] Uv(Component c) => c.GetComponent<MeshFilter>().mesh.uv;
 	static Color Colour(Component c) => c.GetComponent<MeshFilter>().mesh.colors[0];
 	static IF_MENU_ID Active() => IF_Menu.active.id;
-	static IF_MENU_ID? Popup() => IF_Menu.activePopup ? IF_Menu.activePopup.id : (IF_MENU_ID?)null;
+	static IF_MENU_ID? Popup() => IF_Menu.activePopup ? IF_Menu.activePopup.id : null;
 
 	static InterfaceAPvDZ Ui(out IF_Menu first, IF_MENU_ID id)
 	{

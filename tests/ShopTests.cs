@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5-9: the shop list, buying with coins, paid purchases, saved progress and shop analytics,
+/// The shop list, buying with coins, paid purchases, saved progress and shop analytics,
 /// in a briefing scene whose BriefingCamera routes the shop's clicks to ShopLogic.
 /// </summary>
 public class ShopTests : IDisposable
@@ -203,7 +203,7 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void Job5_ShopRowsShowTheirEntryAndATapExpandsOneRowAtATime()
+	public void ShopRowsShowTheirEntryAndATapExpandsOneRowAtATime()
 	{
 		Build(IF_MENU_ID.SHOP_1, 0, 1, 2, 3);
 		for (int p = 0; p < 4; p++)
@@ -299,7 +299,7 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void Job6_BuyingARankFromItsRowSpendsCoinsSavesTheLevelAndShowsSuccess()
+	public void BuyingARankFromItsRowSpendsCoinsSavesTheLevelAndShowsSuccess()
 	{
 		Build(IF_MENU_ID.SHOP_1, 0, 1);
 		Upgrade.SetValue(UPGRADE_ENTITY.SUNFLOWER, 0);
@@ -310,7 +310,7 @@ public class ShopTests : IDisposable
 		TapRow(rows[1]);
 		Scene.Tap(rows[1].button);
 
-		Assert.Equal(1000 - CONST.PRICE_PLANT[0 * 8 + 1], Upgrade.GetCoins());
+		Assert.Equal(1000 - CONST.PRICE_PLANT[0 * 8 + (int)UPGRADE_ENTITY.TOMATO], Upgrade.GetCoins());
 		Assert.Equal(1, Upgrade.GetValue(UPGRADE_ENTITY.TOMATO));
 		Assert.Equal(1, PlayerPrefs.GetInt("upgrade_TOMATO"));
 		Assert.Equal(IF_MENU_ID.SUCCESS_BUY, IF_Menu.activePopup.id);
@@ -390,7 +390,7 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void Job7_ACoinPackFailsUnpaidAndAddsItsCoinsOncePaid()
+	public void ACoinPackFailsUnpaidAndAddsItsCoinsOncePaid()
 	{
 		Build(IF_MENU_ID.SHOP_3, 14, 15, 16, 17, 18);
 		Open(IF_MENU_ID.SHOP_3);
@@ -457,7 +457,7 @@ public class ShopTests : IDisposable
 		Build(IF_MENU_ID.SHOP_1);
 		Upgrade.SetValue(UPGRADE_ENTITY.TOMATO, 0);
 		Open(IF_MENU_ID.SHOP_1);
-		int price = CONST.PRICE_PLANT[1], pack = Pack(price);
+		int price = CONST.PRICE_PLANT[(int)UPGRADE_ENTITY.TOMATO], pack = Pack(price);
 		Click(IF_ACTION.BUY_PLANT, 1);
 		AM_Purchase.MarkBought((APvDZ_ITEM)pack);
 		Scene.Frames(0.3f);
@@ -472,7 +472,7 @@ public class ShopTests : IDisposable
 		// The store owns the full version: it unlocks at once and, past level 7, moves on to 8.
 		PlayerPrefs.SetInt("points_0_6", 1);
 		AM_Purchase.MarkBought(APvDZ_ITEM.UPGRADE);
-		Click(IF_ACTION.BUY_COIN, 7);
+		Click(IF_ACTION.BUY_COIN, (int)APvDZ_ITEM.UPGRADE);
 		Assert.True(Upgrade.WasUnlocked());
 		Assert.Equal(7, GameLogic.curentLevelNumber);
 		Assert.Equal(IF_ACTION.UPGRADE_BUY, ui.successBack.action);
@@ -481,14 +481,14 @@ public class ShopTests : IDisposable
 		Assert.True(Upgrade.WasUnlocked());
 
 		AM_Purchase.MarkBought(APvDZ_ITEM.DONATE_3);
-		Click(IF_ACTION.BUY_COIN, 5);
+		Click(IF_ACTION.BUY_COIN, (int)APvDZ_ITEM.DONATE_3);
 		Assert.Equal(IF_MENU_ID.DONATE_BUY, ui.successBack.menuID);
 		Shows(LocalizedTexts.values[65].values[0], ui.successText[0]);
 		Assert.Equal(CONST.PRICE_COINS[pack] - price, Upgrade.GetCoins());
 	}
 
 	[Fact]
-	public void Job8_SavedValuesSurviveAReloadOfUpgrade()
+	public void SavedValuesSurviveAReloadOfUpgrade()
 	{
 		Build(IF_MENU_ID.SHOP_1);
 		Upgrade.AddCoins(1234);
@@ -591,11 +591,11 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void Job9_EachPurchaseFlowLogsItsEventsInOrder()
+	public void EachPurchaseFlowLogsItsEventsInOrder()
 	{
 		Build(IF_MENU_ID.SHOP_1);
 		Upgrade.SetValue(UPGRADE_ENTITY.TOMATO, 0);
-		Upgrade.AddCoins(CONST.PRICE_PLANT[1]);
+		Upgrade.AddCoins(CONST.PRICE_PLANT[(int)UPGRADE_ENTITY.TOMATO]);
 		Open(IF_MENU_ID.SHOP_1);
 		int pack = Pack(CONST.PRICE_SPEC[6]);
 		STAT_COIN coin = (STAT_COIN)pack;

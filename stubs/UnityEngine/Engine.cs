@@ -47,7 +47,7 @@ namespace UnityEngine
 				}
 		}
 
-		/// <summary>Destroys every object (no callbacks), clears invokes, the pending load, input, time, the screen size and loaded resources. PlayerPrefs stay.</summary>
+		/// <summary>Destroys every root object as a scene unload does, clears invokes, the pending load, input, time, the screen size and loaded resources. PlayerPrefs stay.</summary>
 		public static void Reset()
 		{
 			// Destroyed as a scene unload does: OnDisable and OnDestroy run, so registries empty.
@@ -118,8 +118,8 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 				objects.Remove(go);
 			}
-			root.transform.p?.children.Remove(root.transform);
-			root.transform.p = null;
+			root.transform._parent?.children.Remove(root.transform);
+			root.transform._parent = null;
 		}
 
 		internal static void DestroyComponent(Component c)

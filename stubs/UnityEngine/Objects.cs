@@ -70,7 +70,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool self = true, dying;
+		internal bool _activeSelf = true, dying;
 		readonly Transform _transform;
 
 		public GameObject(string name)
@@ -89,16 +89,16 @@ namespace UnityEngine
 		public bool active
 		{
 			get => activeInHierarchy;
-			set { self = value; Engine.Sync(this); }
+			set { _activeSelf = value; Engine.Sync(this); }
 		}
 
-		public bool activeSelf => self;
-		public bool activeInHierarchy => !destroyed && self && (_transform.p == null || _transform.p.gameObject.activeInHierarchy);
+		public bool activeSelf => _activeSelf;
+		public bool activeInHierarchy => !destroyed && _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy);
 
 		/// <summary>Sets the active flag of this object and all its descendants.</summary>
 		public void SetActiveRecursively(bool state)
 		{
-			foreach (GameObject g in Engine.Subtree(this)) g.self = state;
+			foreach (GameObject g in Engine.Subtree(this)) g._activeSelf = state;
 			Engine.Sync(this);
 		}
 
@@ -187,36 +187,36 @@ namespace UnityEngine
 	/// <summary>Position and scale in a hierarchy (no rotation). World position = parent position + parent scale × local position.</summary>
 	public sealed class Transform : Component, IEnumerable
 	{
-		internal Vector3 lp, ls = Vector3.one;
-		internal Transform p;
+		internal Vector3 _localPosition, _localScale = Vector3.one;
+		internal Transform _parent;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Vector3 localScale { get => ls; set => ls = value; }
+		public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
+		public Vector3 localScale { get => _localScale; set => _localScale = value; }
 
-		internal Vector3 lossyScale => p == null ? ls : Mul(p.lossyScale, ls);
+		internal Vector3 lossyScale => _parent == null ? _localScale : Mul(_parent.lossyScale, _localScale);
 
 		public Vector3 position
 		{
-			get => p == null ? lp : p.position + Mul(p.lossyScale, lp);
-			set => lp = p == null ? value : Div(value - p.position, p.lossyScale);
+			get => _parent == null ? _localPosition : _parent.position + Mul(_parent.lossyScale, _localPosition);
+			set => _localPosition = _parent == null ? value : Div(value - _parent.position, _parent.lossyScale);
 		}
 
 		/// <summary>Setting it keeps the world position and scale, as the engine does.</summary>
 		public Transform parent
 		{
-			get => p;
+			get => _parent;
 			set
 			{
-				if (ReferenceEquals(value, p)) return;
-				for (Transform t = value; t != null; t = t.p)
+				if (ReferenceEquals(value, _parent)) return;
+				for (Transform t = value; t != null; t = t._parent)
 					if (ReferenceEquals(t, this)) { Debug.LogError("Can't parent a Transform to itself or a child of it."); return; }
 				Vector3 worldPos = position, worldScale = lossyScale;
-				p?.children.Remove(this);
-				p = value;
-				p?.children.Add(this);
+				_parent?.children.Remove(this);
+				_parent = value;
+				_parent?.children.Add(this);
 				position = worldPos;
-				ls = p == null ? worldScale : Div(worldScale, p.lossyScale);
+				_localScale = _parent == null ? worldScale : Div(worldScale, _parent.lossyScale);
 				Engine.Sync(gameObject);
 			}
 		}
@@ -248,12 +248,12 @@ namespace UnityEngine
 
 		GameObject CloneObject(GameObject source, Transform parent)
 		{
-			var go = new GameObject(source.name) { self = source.self };
+			var go = new GameObject(source.name) { _activeSelf = source._activeSelf };
 			map[source] = go;
 			map[source.transform] = go.transform;
-			go.transform.lp = source.transform.lp;
-			go.transform.ls = source.transform.ls;
-			if (parent != null) { go.transform.p = parent; parent.children.Add(go.transform); }
+			go.transform._localPosition = source.transform._localPosition;
+			go.transform._localScale = source.transform._localScale;
+			if (parent != null) { go.transform._parent = parent; parent.children.Add(go.transform); }
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
